@@ -1,0 +1,16 @@
+using Gui.Info;
+using Gui.Scene.Game;
+using Newbie;
+using UnityEngine;
+using Driver;
+using StaticConstants;
+
+public enum FxType : int
+{
+    TimeFx = 0,
+    SlotFiftFx = 1,
+    /// <summary>
+    /// FXMAX comes after the last type (value 2), so it works as the count.
+    /// </summary>
+    FXMAX
+}

@@ -1,0 +1,17 @@
+namespace ProtoBuf
+{
+	/// <summary>
+	/// These numbers are written into serialized TimeSpan data, so renumbering breaks existing
+	/// payloads.
+	/// </summary>
+	internal enum TimeSpanScale
+	{
+		Days = 0,
+		Hours = 1,
+		Minutes = 2,
+		Seconds = 3,
+		Milliseconds = 4,
+		Ticks = 5,
+		MinMax = 15,
+	}
+}
