@@ -338,7 +338,7 @@ public class AutoPatchServer : MonoBehaviourEx
 			QaRedirectCode qaCode = QaRedirect.SetQaDispatch(root);
 
 			//资源版管理员得到正常的情况下直接进入版本检查状态
-			if (qaCode == QaRedirectCode.Normal) { OnVersionUpdateFinish(); return; }
+			if (qaCode == QaRedirectCode.OK) { OnVersionUpdateFinish(); return; }
 
 			//非资源版管理员遇到更新情况或错误情况时,踢出游戏
 			Log.Error("{0} Qa Invalid! bin={1}", url, GlobeVar.binaryVersion.ToString());

@@ -3,14 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-public enum FxType
-{
-    TimeFx,
-    SlotFiftFx,
-
-    TypeCount,
-};
-
 public class FxManager : MonoBehaviourSingleton<FxManager>
 {
     protected FxManager()
@@ -29,7 +21,7 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
 
     /// <summary>
     /// Per-type starting value for canvas sortingOrder, indexed by FxType: TimeFx layers count up
-    /// from 25000, SlotFiftFx from 15000. Must have at least TypeCount entries because resetFlags
+    /// from 25000, SlotFiftFx from 15000. Must have at least FXMAX entries because resetFlags
     /// reads one per type.
     /// </summary>
     static public int[] FxBaseLine = {25000, 15000};
@@ -68,14 +60,14 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
     /// Next sortingOrder to hand out per type. Each effect with a Canvas takes the current value
     /// and bumps it, so later effects draw above earlier ones of the same type.
     /// </summary>
-    protected int[] fxOrder = new int[(int)FxType.TypeCount];
+    protected int[] fxOrder = new int[(int)FxType.FXMAX];
     protected Dictionary<string, GameObject> fxTemplate = new Dictionary<string, GameObject>();
     /// <summary>
     /// One set per FxType, ordered by FxBase's own comparison. checkFxTypeValid treats the first
     /// entry as the lowest priority, so that ordering must put low priority first. The bool values
     /// are unused.
     /// </summary>
-    protected SortedDictionary<FxBase, bool>[] fxSets = new SortedDictionary<FxBase, bool>[(int)FxType.TypeCount];
+    protected SortedDictionary<FxBase, bool>[] fxSets = new SortedDictionary<FxBase, bool>[(int)FxType.FXMAX];
 
     public GameObject FindInUIRoot(string nodeName)
     {

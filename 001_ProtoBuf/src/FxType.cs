@@ -1,9 +1,4 @@
-using Gui.Info;
-using Gui.Scene.Game;
-using Newbie;
 using UnityEngine;
-using Driver;
-using StaticConstants;
 
 public enum FxType : int
 {

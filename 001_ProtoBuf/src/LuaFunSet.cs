@@ -32,7 +32,7 @@ public class LuaFunSet
         return rets[0] as string;
     }
 
-    public static void FireEvent(string name, object[] arg = null)
+    public static void FireEvent(string name, params object[] arg)
     {
         if (arg == null)
         {

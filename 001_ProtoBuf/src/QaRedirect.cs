@@ -52,11 +52,3 @@ public static class QaRedirect
         return QaRedirectCode.BinNotFound;
     }
 }
-
-public enum QaRedirectCode
-{
-    OK,
-    XmlQaNodeNotConfig,
-    DispatchServerIpInvalid,
-    BinNotFound,
-}

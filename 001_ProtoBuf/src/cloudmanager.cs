@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using System.Text;
-using ColaFramework;
 using System;
 using System.Security.Cryptography;
 

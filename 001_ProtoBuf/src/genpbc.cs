@@ -13,10 +13,6 @@ BinNotFound = 2,
 XmlQaNodeNotConfig = 3
 }
 
-public enum SlotGiftPhase {
-PhaseInvalid, PhaseMoving, PhaseWaiting
-}
-
 public enum SocketTaskState { 
 	STS_IDLE, STS_CONNECTING, STS_CONNECT_SUCCESS, STS_WORKING, STS_DISCONNECT
 }

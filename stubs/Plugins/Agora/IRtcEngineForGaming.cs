@@ -1,0 +1,270 @@
+// Stand-in for the Agora gaming voice SDK (agora_gaming_rtc): no voice service; the engine keeps
+// its channel state in memory and raises its callbacks from Poll(), as the SDK does: the ones the
+// calls queued, then a volume indication every `interval` ms once enabled while in a channel.
+// There is no microphone and no other member in the channel, so the indication lists the local user
+// (uid 0) at volume 0.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace agora_gaming_rtc
+{
+    public enum CHANNEL_PROFILE
+    {
+        GAME_FREE_MODE = 2
+    }
+
+    public enum USER_OFFLINE_REASON
+    {
+        QUIT = 0,
+        DROPPED = 1
+    }
+
+    public struct RtcStats
+    {
+        public uint duration;
+        public uint users;
+    }
+
+    public struct AudioVolumeInfo
+    {
+        public uint uid;
+        public uint volume;
+    }
+
+    public delegate void JoinChannelSuccessHandler(string channelName, uint uid, int elapsed);
+    public delegate void LeaveChannelHandler(RtcStats stats);
+    public delegate void UserJoinedHandler(uint uid, int elapsed);
+    public delegate void UserOfflineHandler(uint uid, USER_OFFLINE_REASON reason);
+    public delegate void VolumeIndicationHandler(AudioVolumeInfo[] speakers, int speakerNumber, int totalVolume);
+    public delegate void UserMutedHandler(uint uid, bool muted);
+    public delegate void SDKWarningHandler(int warn, string msg);
+    public delegate void SDKErrorHandler(int error, string msg);
+
+    public class IRtcEngineForGaming
+    {
+        // Agora's error codes for the cases the stand-in can meet.
+        private const int ERR_INVALID_ARGUMENT = 2;
+        private const int ERR_REFUSED = 5;
+        private const int ERR_NOT_IN_CHANNEL = 113;
+        private const int ERR_INVALID_APP_ID = 101;
+
+        private static IRtcEngineForGaming instance;
+
+        public event JoinChannelSuccessHandler OnJoinChannelSuccess;
+        public event LeaveChannelHandler OnLeaveChannel;
+        public event UserJoinedHandler OnUserJoined;
+        public event UserOfflineHandler OnUserOffline;
+        public event VolumeIndicationHandler OnVolumeIndication;
+        public event UserMutedHandler OnUserMuted;
+        public event SDKWarningHandler OnWarning;
+        public event SDKErrorHandler OnError;
+
+        private readonly string appId;
+        private readonly Queue<Action> pending = new Queue<Action>();
+        private readonly Stopwatch clock = Stopwatch.StartNew();
+
+        private CHANNEL_PROFILE profile;
+        private string channelName;
+        private string channelKey;
+        private uint localUid;
+        private long joinedAt;
+        private bool localMuted;
+        private bool audioEnabled = true;
+        private readonly HashSet<uint> mutedRemotes = new HashSet<uint>();
+        private int indicationInterval;
+        private long lastIndication;
+        private bool defaultRouteToSpeaker;
+        private bool speakerphone;
+        private int recordingVolume = 100;
+        private int playbackVolume = 100;
+
+        private IRtcEngineForGaming(string appId)
+        {
+            this.appId = appId;
+        }
+
+        /// <summary>
+        /// The one engine of the process, made with the first appId given.
+        /// </summary>
+        public static IRtcEngineForGaming getEngine(string appId)
+        {
+            if (instance == null)
+            {
+                instance = new IRtcEngineForGaming(appId);
+            }
+            return instance;
+        }
+
+        public int SetChannelProfile(CHANNEL_PROFILE profile)
+        {
+            if (channelName != null)
+                return -ERR_REFUSED;
+            this.profile = profile;
+            return 0;
+        }
+
+        /// <summary>
+        /// uid 0 lets the engine pick one. OnJoinChannelSuccess follows from the next Poll.
+        /// </summary>
+        public int JoinChannelByKey(string channelKey, string channelName, string info, uint uid)
+        {
+            if (string.IsNullOrEmpty(appId))
+            {
+                pending.Enqueue(() => RaiseError(ERR_INVALID_APP_ID, "invalid app id"));
+                return -ERR_INVALID_APP_ID;
+            }
+            if (string.IsNullOrEmpty(channelName))
+                return -ERR_INVALID_ARGUMENT;
+            if (this.channelName != null)
+                return -ERR_REFUSED;
+
+            this.channelName = channelName;
+            this.channelKey = channelKey;
+            localUid = uid != 0 ? uid : (uint)new Random().Next(1, int.MaxValue);
+            joinedAt = clock.ElapsedMilliseconds;
+            lastIndication = joinedAt;
+            string joined = channelName;
+            uint joinedUid = localUid;
+            pending.Enqueue(() =>
+            {
+                JoinChannelSuccessHandler handler = OnJoinChannelSuccess;
+                if (handler != null)
+                    handler(joined, joinedUid, (int)(clock.ElapsedMilliseconds - joinedAt));
+            });
+            return 0;
+        }
+
+        public int RenewChannelKey(string channelKey)
+        {
+            if (channelName == null)
+                return -ERR_NOT_IN_CHANNEL;
+            this.channelKey = channelKey;
+            return 0;
+        }
+
+        /// <summary>
+        /// OnLeaveChannel follows from the next Poll, with the time spent in the channel.
+        /// </summary>
+        public int LeaveChannel()
+        {
+            if (channelName == null)
+                return 0;
+            RtcStats stats = new RtcStats();
+            stats.duration = (uint)((clock.ElapsedMilliseconds - joinedAt) / 1000);
+            stats.users = 1;
+            channelName = null;
+            channelKey = null;
+            localUid = 0;
+            mutedRemotes.Clear();
+            pending.Enqueue(() =>
+            {
+                LeaveChannelHandler handler = OnLeaveChannel;
+                if (handler != null)
+                    handler(stats);
+            });
+            return 0;
+        }
+
+        public int MuteLocalAudioStream(bool mute)
+        {
+            localMuted = mute;
+            return 0;
+        }
+
+        public int MuteRemoteAudioStream(uint uid, bool mute)
+        {
+            if (mute)
+                mutedRemotes.Add(uid);
+            else
+                mutedRemotes.Remove(uid);
+            return 0;
+        }
+
+        /// <summary>
+        /// interval ≤ 0 turns the indication off.
+        /// </summary>
+        public int EnableAudioVolumeIndication(int interval, int smooth)
+        {
+            indicationInterval = interval > 0 ? interval : 0;
+            lastIndication = clock.ElapsedMilliseconds;
+            return 0;
+        }
+
+        public int DisableAudio()
+        {
+            audioEnabled = false;
+            return 0;
+        }
+
+        public int EnableAudio()
+        {
+            audioEnabled = true;
+            return 0;
+        }
+
+        public int SetDefaultAudioRouteToSpeakerphone(bool defaultToSpeaker)
+        {
+            defaultRouteToSpeaker = defaultToSpeaker;
+            return 0;
+        }
+
+        public int SetEnableSpeakerphone(bool enabled)
+        {
+            speakerphone = enabled;
+            return 0;
+        }
+
+        /// <summary>
+        /// volume runs from 0 to 400 (100 is the original level).
+        /// </summary>
+        public int AdjustRecordingSignalVolume(int volume)
+        {
+            if (volume < 0 || volume > 400)
+                return -ERR_INVALID_ARGUMENT;
+            recordingVolume = volume;
+            return 0;
+        }
+
+        public int AdjustPlaybackSignalVolume(int volume)
+        {
+            if (volume < 0 || volume > 400)
+                return -ERR_INVALID_ARGUMENT;
+            playbackVolume = volume;
+            return 0;
+        }
+
+        /// <summary>
+        /// Raises, on the caller's thread, the callbacks queued since the last Poll, then the volume
+        /// indication when it is due.
+        /// </summary>
+        public void Poll()
+        {
+            while (pending.Count > 0)
+            {
+                pending.Dequeue()();
+            }
+            long now = clock.ElapsedMilliseconds;
+            if (indicationInterval > 0 && channelName != null && now - lastIndication >= indicationInterval)
+            {
+                lastIndication = now;
+                // Nothing is captured, so the local user (uid 0 in the report) is silent, muted or not;
+                // remote users would be listed here unless muted, but none can join this channel.
+                AudioVolumeInfo local = new AudioVolumeInfo();
+                local.uid = 0;
+                local.volume = 0;
+                AudioVolumeInfo[] speakers = new AudioVolumeInfo[] { local };
+                VolumeIndicationHandler handler = OnVolumeIndication;
+                if (handler != null)
+                    handler(speakers, speakers.Length, 0);
+            }
+        }
+
+        private void RaiseError(int error, string msg)
+        {
+            SDKErrorHandler handler = OnError;
+            if (handler != null)
+                handler(error, msg);
+        }
+    }
+}

@@ -1,0 +1,94 @@
+// Stand-in for the game's servers, on 127.0.0.1 only: an HTTP server serving a folder as the CDN
+// (version file, patch lists, patch archives).
+// Usage: Server [--port 18080] [--root stubs/Server/cdn]
+using System;
+using System.IO;
+using System.Net;
+using System.Threading;
+using System.Threading.Tasks;
+
+public static class StubServer
+{
+    public static int Main(string[] args)
+    {
+        int port = 18080;
+        string root = "stubs/Server/cdn";
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--port") port = int.Parse(args[i + 1]);
+            else if (args[i] == "--root") root = args[i + 1];
+        }
+        var http = new HttpStub(port, Path.GetFullPath(root));
+        http.Start();
+        Console.WriteLine("Stub server: http://127.0.0.1:{0}/ serving {1}", port, http.Root);
+        var quit = new ManualResetEventSlim();
+        Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+        quit.Wait();
+        http.Stop();
+        return 0;
+    }
+}
+
+/// <summary>
+/// Serves the files under Root by path; a missing file answers 404.
+/// </summary>
+public class HttpStub
+{
+    readonly HttpListener listener = new HttpListener();
+    public string Root { get; private set; }
+
+    public HttpStub(int port, string root)
+    {
+        Root = root;
+        listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+    }
+
+    public void Start()
+    {
+        listener.Start();
+        Task.Run(async () =>
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = await listener.GetContextAsync(); }
+                catch (Exception) { return; }
+                _ = Task.Run(() => Handle(ctx));
+            }
+        });
+    }
+
+    public void Stop()
+    {
+        listener.Close();
+    }
+
+    void Handle(HttpListenerContext ctx)
+    {
+        try
+        {
+            string path = Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath).TrimStart('/');
+            Console.WriteLine("HTTP {0} /{1}", ctx.Request.HttpMethod, path);
+            string file = Path.GetFullPath(Path.Combine(Root, path));
+            if (!file.StartsWith(Root) || !File.Exists(file))
+            {
+                Reply(ctx, 404, new byte[0]);
+                return;
+            }
+            Reply(ctx, 200, File.ReadAllBytes(file));
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("HTTP error: {0}", e.Message);
+            try { Reply(ctx, 500, new byte[0]); } catch (Exception) { }
+        }
+    }
+
+    public static void Reply(HttpListenerContext ctx, int status, byte[] body)
+    {
+        ctx.Response.StatusCode = status;
+        ctx.Response.ContentLength64 = body.Length;
+        ctx.Response.OutputStream.Write(body, 0, body.Length);
+        ctx.Response.Close();
+    }
+}

@@ -1,0 +1,106 @@
+// Stand-in for Unity's Component and Behaviour (UnityEngine): owner GameObject, forwards, enabled state and the Awake/OnEnable/OnDisable life cycle.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject gameObjectField;
+
+        public GameObject gameObject { get { return gameObjectField; } }
+        public Transform transform { get { return gameObjectField?.transform; } }
+        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+
+        public bool CompareTag(string tag) { return gameObject.tag == tag; }
+
+        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
+        public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
+        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
+        public Component GetComponentInChildren(Type t) { return gameObject.GetComponentInChildren(t); }
+        public Component GetComponentInChildren(Type t, bool includeInactive) { return gameObject.GetComponentInChildren(t, includeInactive); }
+        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return gameObject.GetComponentInChildren<T>(includeInactive); }
+        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) { return gameObject.GetComponentsInChildren(t, includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public Component GetComponentInParent(Type t) { return gameObject.GetComponentInParent(t); }
+        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
+
+        public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
+
+        internal override void DestroyNow()
+        {
+            if (isDestroyed) return;
+            if (this is Transform)
+            {
+                Debug.LogError("Can't destroy Transform component of '" + name + "'. Destroy the GameObject instead.");
+                return;
+            }
+            if (this is Behaviour b) b.SendDisable();
+            if (this is MonoBehaviour mb)
+            {
+                if (mb.awakeSent) Messages.Call(mb, "OnDestroy");
+                EngineLoop.RemoveBehaviour(mb);
+            }
+            isDestroyed = true;
+            gameObject?.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool enabledField = true;
+        internal bool awakeSent;
+        internal bool enableSent;
+
+        public bool enabled
+        {
+            get { return enabledField; }
+            set
+            {
+                if (enabledField == value) return;
+                enabledField = value;
+                if (!awakeSent || isDestroyed || !gameObject.activeInHierarchy) return;
+                if (value) SendEnable();
+                else SendDisable();
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return enabledField && !isDestroyed && gameObject != null && gameObject.activeInHierarchy; } }
+
+        // The owner became active in the hierarchy (or this was added to an active owner).
+        internal void OnActivated()
+        {
+            if (isDestroyed) return;
+            if (!awakeSent)
+            {
+                awakeSent = true;
+                OnAwake();
+            }
+            if (enabledField && !enableSent && !isDestroyed && gameObject.activeInHierarchy) SendEnable();
+        }
+
+        internal void SendEnable()
+        {
+            enableSent = true;
+            OnEnableMessage();
+        }
+
+        internal void SendDisable()
+        {
+            if (!enableSent) return;
+            enableSent = false;
+            OnDisableMessage();
+        }
+
+        internal virtual void OnAwake() { }
+        internal virtual void OnEnableMessage() { }
+        internal virtual void OnDisableMessage() { }
+    }
+}

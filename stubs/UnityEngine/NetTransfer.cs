@@ -1,0 +1,253 @@
+// Stand-in for the transfer engine behind Unity's WWW and UnityWebRequest (UnityEngine.Networking):
+// real HTTP through one shared HttpClient on a worker task, file reads for file:// URLs and plain paths.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine.Networking
+{
+    internal sealed class NetTransfer
+    {
+        static readonly HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = true })
+        {
+            Timeout = Timeout.InfiniteTimeSpan
+        };
+
+        readonly CancellationTokenSource cancel = new CancellationTokenSource();
+        volatile bool done;
+        volatile bool aborted;
+        long received;
+        long expected = -1;
+        float uploadProgress;
+
+        public string url;
+        public string method = "GET";
+        public byte[] body;
+        public string contentType;
+        public readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
+        public int timeoutSeconds;
+        // Error texts for a failed HTTP status: WWW writes "404 Not Found", UnityWebRequest "HTTP/1.1 404 Not Found".
+        public bool statusLinePrefix;
+
+        // Results, written by the worker before done flips.
+        public byte[] data;
+        public string error;
+        public long responseCode;
+        public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
+        public bool isNetworkError;
+        public bool isHttpError;
+        // Set for file URLs and plain paths: the local file read.
+        public string localPath;
+        // Called from the worker: download progress while the body streams, the body just before isDone
+        // flips, then once when the transfer has ended.
+        public Action<float> onProgress;
+        public Action<byte[]> onData;
+        public Action onDone;
+
+        public bool started { get; private set; }
+        public bool isDone { get { return done; } }
+        public long downloadedBytes { get { return Interlocked.Read(ref received); } }
+        public float uploadedProgress { get { return done ? 1f : Volatile.Read(ref uploadProgress); } }
+
+        public float downloadProgress
+        {
+            get
+            {
+                if (done)
+                {
+                    return 1f;
+                }
+                long total = Interlocked.Read(ref expected);
+                return total > 0 ? Math.Min(1f, (float)Interlocked.Read(ref received) / total) : 0f;
+            }
+        }
+
+        public void Start()
+        {
+            if (started)
+            {
+                return;
+            }
+            started = true;
+            if (string.IsNullOrEmpty(url))
+            {
+                Finish(null, "URL is empty", 0, true);
+                return;
+            }
+            if (timeoutSeconds > 0)
+            {
+                cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
+            }
+            Task.Run(Run);
+        }
+
+        public void Abort()
+        {
+            aborted = true;
+            cancel.Cancel();
+            if (!started)
+            {
+                started = true;
+                Finish(null, "Request aborted", 0, true);
+            }
+        }
+
+        // Turns "file:///a/b", "file:////a/b" and plain paths into a local path; null for other schemes.
+        public static string LocalPathOf(string url)
+        {
+            if (url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
+            {
+                string rest = Uri.UnescapeDataString(url.Substring(5)).TrimStart('/', '\\');
+                if (rest.Length > 1 && rest[1] == ':')
+                {
+                    return rest; // Windows drive path
+                }
+                return Path.DirectorySeparatorChar == '/' ? "/" + rest : rest;
+            }
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+            if (url.Contains("://"))
+            {
+                return null;
+            }
+            int query = url.IndexOf('?');
+            return query >= 0 ? url.Substring(0, query) : url;
+        }
+
+        async Task Run()
+        {
+            localPath = LocalPathOf(url);
+            if (localPath != null)
+            {
+                ReadFile();
+                return;
+            }
+            if (!url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            {
+                Finish(null, "Unsupported URL scheme: " + url, 0, true);
+                return;
+            }
+            try
+            {
+                using (var request = new HttpRequestMessage(new HttpMethod(method), url))
+                {
+                    if (body != null)
+                    {
+                        request.Content = new ByteArrayContent(body);
+                        if (contentType != null)
+                        {
+                            request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
+                        }
+                    }
+                    foreach (var pair in requestHeaders)
+                    {
+                        if (!request.Headers.TryAddWithoutValidation(pair.Key, pair.Value) && request.Content != null)
+                        {
+                            request.Content.Headers.Remove(pair.Key);
+                            request.Content.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
+                        }
+                    }
+                    using (HttpResponseMessage response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token))
+                    {
+                        Volatile.Write(ref uploadProgress, 1f);
+                        var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                        foreach (var h in response.Headers)
+                        {
+                            headers[h.Key] = string.Join(", ", h.Value);
+                        }
+                        foreach (var h in response.Content.Headers)
+                        {
+                            headers[h.Key] = string.Join(", ", h.Value);
+                        }
+                        headers["STATUS"] = string.Format("HTTP/{0} {1} {2}", response.Version, (int)response.StatusCode, response.ReasonPhrase);
+                        responseHeaders = headers;
+                        Interlocked.Exchange(ref expected, response.Content.Headers.ContentLength ?? -1);
+
+                        var buffer = new MemoryStream();
+                        using (Stream stream = await response.Content.ReadAsStreamAsync(cancel.Token))
+                        {
+                            var chunk = new byte[16384];
+                            int n;
+                            while ((n = await stream.ReadAsync(chunk, 0, chunk.Length, cancel.Token)) > 0)
+                            {
+                                buffer.Write(chunk, 0, n);
+                                Interlocked.Add(ref received, n);
+                                if (onProgress != null)
+                                {
+                                    onProgress(downloadProgress);
+                                }
+                            }
+                        }
+
+                        int code = (int)response.StatusCode;
+                        string failure = null;
+                        if (code < 200 || code > 299)
+                        {
+                            failure = string.Format("{0}{1} {2}", statusLinePrefix ? "HTTP/1.1 " : "", code, response.ReasonPhrase);
+                            isHttpError = code >= 400;
+                        }
+                        Finish(buffer.ToArray(), failure, code, false);
+                    }
+                }
+            }
+            catch (OperationCanceledException)
+            {
+                Finish(null, aborted ? "Request aborted" : "Request timeout", 0, true);
+            }
+            catch (Exception e)
+            {
+                string message = e.InnerException != null ? e.InnerException.Message : e.Message;
+                Finish(null, message, 0, true);
+            }
+        }
+
+        void ReadFile()
+        {
+            try
+            {
+                if (Directory.Exists(localPath))
+                {
+                    // A folder (the stand-in's asset bundle form): no bytes, read through WWW.assetBundle.
+                    Finish(new byte[0], null, 200, false);
+                    return;
+                }
+                if (!File.Exists(localPath))
+                {
+                    Finish(null, "Couldn't open file " + localPath, 0, true);
+                    return;
+                }
+                byte[] bytes = File.ReadAllBytes(localPath);
+                Interlocked.Exchange(ref expected, bytes.Length);
+                Interlocked.Exchange(ref received, bytes.Length);
+                Finish(bytes, null, 200, false);
+            }
+            catch (Exception e)
+            {
+                Finish(null, e.Message, 0, true);
+            }
+        }
+
+        void Finish(byte[] result, string failure, long code, bool networkError)
+        {
+            data = result;
+            error = failure;
+            responseCode = code;
+            isNetworkError = networkError;
+            Volatile.Write(ref uploadProgress, 1f);
+            if (onData != null)
+            {
+                onData(result);
+            }
+            done = true;
+            if (onDone != null)
+            {
+                onDone();
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for Unity's Resources and TextAsset (UnityEngine): assets read from "<project root>/Assets/Resources/<path>.<any extension>".
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        byte[] data;
+
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
+
+        public byte[] bytes { get { return data; } }
+        public string text { get { return Encoding.UTF8.GetString(data); } }
+        public override string ToString() { return text; }
+    }
+
+    public class Resources
+    {
+        public static string RootPath { get { return Path.Combine(Application.projectRootPath, "Assets", "Resources"); } }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string file = FindFile(path);
+            if (file == null) return null;
+            Object asset = AssetFiles.Load(file, systemTypeInstance);
+            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+        }
+
+        static string FindFile(string path)
+        {
+            string full = Path.Combine(RootPath, path.Replace('\\', '/'));
+            string dir = Path.GetDirectoryName(full), name = Path.GetFileName(full);
+            if (!Directory.Exists(dir)) return null;
+            return Directory.GetFiles(dir)
+                .Where(f => !f.EndsWith(".meta"))
+                .OrderBy(f => f.Length)
+                .FirstOrDefault(f => Path.GetFileName(f) == name || Path.GetFileNameWithoutExtension(f) == name);
+        }
+
+        // Each Load reads the file afresh and nothing is cached, so there is nothing to release.
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        public static AsyncOperation UnloadUnusedAssets() { return AsyncOperation.Done(); }
+    }
+}
