@@ -2,6 +2,7 @@
 // (version file, patch lists, patch archives).
 // Usage: Server [--port 18080] [--root stubs/Server/cdn]
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -19,6 +20,7 @@ public static class StubServer
             else if (args[i] == "--root") root = args[i + 1];
         }
         var http = new HttpStub(port, Path.GetFullPath(root));
+        // endpoints: each stand-in service adds its routes here
         http.Start();
         Console.WriteLine("Stub server: http://127.0.0.1:{0}/ serving {1}", port, http.Root);
         var quit = new ManualResetEventSlim();
@@ -30,12 +32,14 @@ public static class StubServer
 }
 
 /// <summary>
-/// Serves the files under Root by path; a missing file answers 404.
+/// Answers a path from its route when it has one, else serves the file under Root by path; a
+/// missing file answers 404.
 /// </summary>
 public class HttpStub
 {
     readonly HttpListener listener = new HttpListener();
     public string Root { get; private set; }
+    public readonly Dictionary<string, Action<HttpListenerContext>> Routes = new Dictionary<string, Action<HttpListenerContext>>();
 
     public HttpStub(int port, string root)
     {
@@ -69,6 +73,12 @@ public class HttpStub
         {
             string path = Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath).TrimStart('/');
             Console.WriteLine("HTTP {0} /{1}", ctx.Request.HttpMethod, path);
+            Action<HttpListenerContext> route;
+            if (Routes.TryGetValue(path, out route))
+            {
+                route(ctx);
+                return;
+            }
             string file = Path.GetFullPath(Path.Combine(Root, path));
             if (!file.StartsWith(Root) || !File.Exists(file))
             {
