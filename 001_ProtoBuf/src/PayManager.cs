@@ -11,13 +11,16 @@ public class PayManager : MonoBehaviourSingleton<PayManager>
 
     protected override void OnDestroyEx()
 	{
-		
+		SA.IOSNative.StoreKit.PaymentManager.OnStoreKitInitComplete -= OnStoreKitInitComplete;
+		SA.IOSNative.StoreKit.PaymentManager.OnTransactionComplete -= OnTransactionComplete;
 	}
 
     // Use this for initialization
     void Start () {
         jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        SA.IOSNative.StoreKit.PaymentManager.OnStoreKitInitComplete += OnStoreKitInitComplete;
+        SA.IOSNative.StoreKit.PaymentManager.OnTransactionComplete += OnTransactionComplete;
 	}
     private void OnStoreKitInitComplete (SA.Common.Models.Result result) {
         LuaFunSet.FireEvent("ApplePayServerCon", result.IsSucceeded);
@@ -31,6 +34,7 @@ public class PayManager : MonoBehaviourSingleton<PayManager>
 	/// </summary>
 	public void AppPay(string IAPId)
 	{
+		AppPayDeal(IAPId);
 	}
 	private void AppPayDeal(string IAPId)
 	{

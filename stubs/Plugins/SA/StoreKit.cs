@@ -1,5 +1,5 @@
 // Stand-in for iOS Native's StoreKit payments (SA.IOSNative.StoreKit): there is no store behind it,
-// so every purchase answers unpaid, a frame later, with a Failed result.
+// so loading the store fails and every purchase answers unpaid, a frame later, with a Failed result.
 using System;
 using SA.Common.Models;
 using SA.Common.Pattern;
@@ -33,6 +33,20 @@ namespace SA.IOSNative.StoreKit
     public class PaymentManager : NonMonoSingleton<PaymentManager>
     {
         public static event Action<PurchaseResult> OnTransactionComplete;
+        public static event Action<Result> OnStoreKitInitComplete;
+
+        /// <summary>
+        /// There is no store to connect to: the init answers, a frame later, with a failed result.
+        /// </summary>
+        public void LoadStore()
+        {
+            EngineLoop.Post(() =>
+            {
+                Action<Result> handler = OnStoreKitInitComplete;
+                if (handler != null)
+                    handler(new Result(new Error(1, "Store not loaded: no store")));
+            });
+        }
 
         public void BuyProduct(string productIdentifier)
         {
