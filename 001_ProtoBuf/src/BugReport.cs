@@ -11,7 +11,7 @@ using DebugLog = UnityEngine.Debug;
 
 /// <summary>
 /// Collects non-Log messages from any thread into a buffer, appends them to a file under
-/// DOCUMENT_DIR on the main thread, and uploads the previous file at start and on "GameShutDown".
+/// DOCUMENT_DIR on the main thread, and uploads the previous file at start and on "GameShutdown".
 /// </summary>
 public class BugReport : MonoBehaviourEx {
 	protected struct ReportData {
@@ -70,7 +70,7 @@ public class BugReport : MonoBehaviourEx {
             PlayerPrefs.SetString(BUGREPORT_PLAYER_ID, playerId);
         });
 
-        scope.Listen("GameShutDown", (args) => {
+        scope.Listen("GameShutdown", (args) => {
             uploadLastSessionLog();
         });
 
