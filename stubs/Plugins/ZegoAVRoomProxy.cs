@@ -2,9 +2,10 @@
 // and AVRoomCallbackDelegate): no voice SDK, the rooms live in memory in this process. Every proxy
 // joined to a room and every simulated remote user is a member of it; callbacks go back to the game as
 // UnitySendMessage(objectName, method, jsonParam) to the object named by setCallback. Tests drive
-// the remote side through the public static Simulate* methods and clear everything with ResetAll.
+// remote users with SimulateRemoteUser/SimulateTalking and clear everything with ResetAll.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 
@@ -28,14 +29,11 @@ namespace com.zego.avroom.unity3dproxy
             public bool Talking;
         }
 
-        private static readonly object sync = new object();
         private static readonly Dictionary<int, List<Member>> rooms = new Dictionary<int, List<Member>>();
         private static long nextMessageSeq;
 
         private string callbackObject;
         private bool inited;
-        private int appId;
-        private byte[] appSignature;
 
         // the room this proxy is in: self is null when in none
         private Member self;
@@ -64,121 +62,75 @@ namespace com.zego.avroom.unity3dproxy
 
         public int init(int appId, byte[] appSignature)
         {
-            lock (sync)
-            {
-                if (appSignature == null || appSignature.Length == 0)
-                {
-                    inited = false;
-                    return -1;
-                }
-                this.appId = appId;
-                this.appSignature = (byte[])appSignature.Clone();
-                inited = true;
-                return 0;
-            }
+            inited = appSignature != null && appSignature.Length > 0;
+            return inited ? 0 : -1;
         }
 
         public void setCallback(string objectName)
         {
-            lock (sync)
-            {
-                callbackObject = objectName;
-            }
+            callbackObject = objectName;
         }
 
         public bool getInRoom(int roomKey, string userId, string userName)
         {
-            lock (sync)
+            if (!inited || string.IsNullOrEmpty(userId) || string.IsNullOrEmpty(userName))
             {
-                if (!inited || string.IsNullOrEmpty(userId) || string.IsNullOrEmpty(userName))
-                {
-                    return false;
-                }
-                join(roomKey, userId, userName);
-                return true;
+                return false;
             }
+            join(roomKey, userId, userName);
+            return true;
         }
 
         public void leaveRoom()
         {
-            lock (sync)
-            {
-                leave();
-                lastUserId = null;
-            }
+            leave();
+            lastUserId = null;
         }
 
         public string getRoomUsers()
         {
-            lock (sync)
-            {
-                return self == null ? "[]" : JsonSerializer.Serialize(usersJson(rooms[roomKey]));
-            }
+            return self == null ? "[]" : JsonSerializer.Serialize(usersJson(rooms[roomKey]));
         }
 
         public int getRoomKey()
         {
-            lock (sync)
-            {
-                return self == null ? 0 : roomKey;
-            }
+            return self == null ? 0 : roomKey;
         }
 
         public void enableSpeaker(bool openSpeaker)
         {
-            lock (sync)
-            {
-                speakerOn = openSpeaker;
-            }
+            speakerOn = openSpeaker;
         }
 
         public bool getSpeakerState()
         {
-            lock (sync)
-            {
-                return speakerOn;
-            }
+            return speakerOn;
         }
 
         public void enableMute(bool enableMute)
         {
-            lock (sync)
-            {
-                muted = enableMute;
-            }
+            muted = enableMute;
         }
 
         public void setBluetoothOn(bool bluetoothOn)
         {
-            lock (sync)
-            {
-                this.bluetoothOn = bluetoothOn;
-            }
+            this.bluetoothOn = bluetoothOn;
         }
 
         public void enableMic(bool enableMic)
         {
-            lock (sync)
-            {
-                micOn = enableMic;
-                updateSelfTalking();
-            }
+            micOn = enableMic;
+            updateSelfTalking();
         }
 
         public bool getMicState()
         {
-            lock (sync)
-            {
-                return micOn;
-            }
+            return micOn;
         }
 
         public int getAudioState()
         {
-            lock (sync)
-            {
-                return paused ? AUDIO_PAUSED : self != null ? AUDIO_STARTED : AUDIO_STOPPED;
-            }
+            return paused ? AUDIO_PAUSED : self != null ? AUDIO_STARTED : AUDIO_STOPPED;
         }
 
         /// <summary>
@@ -187,87 +139,71 @@ namespace com.zego.avroom.unity3dproxy
         /// </summary>
         public long sendBroadcastTextMsg(string message)
         {
-            lock (sync)
+            var seq = ++nextMessageSeq;
+            if (self != null)
             {
-                var seq = ++nextMessageSeq;
-                if (self == null)
+                var msg = JsonSerializer.Serialize(new
                 {
-                    send("onSendBroadcastTextMsgResult", JsonSerializer.Serialize(new { result = 1, message = message, messageSeq = seq }));
-                    return seq;
+                    userId = self.UserId,
+                    userName = self.UserName,
+                    content = message,
+                    sendTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
+                });
+                foreach (var other in rooms[roomKey])
+                {
+                    if (other != self && other.Proxy != null)
+                    {
+                        other.Proxy.send("onReceiveBroadcastTextMsg", msg);
+                    }
                 }
-                broadcastText(roomKey, self, message);
-                send("onSendBroadcastTextMsgResult", JsonSerializer.Serialize(new { result = 0, message = message, messageSeq = seq }));
-                return seq;
             }
+            send("onSendBroadcastTextMsgResult", JsonSerializer.Serialize(new { result = self != null ? 0 : 1, message = message, messageSeq = seq }));
+            return seq;
         }
 
         public void reGetInRoom()
         {
-            lock (sync)
+            if (self == null && lastUserId != null && inited)
             {
-                if (self == null && lastUserId != null && inited)
-                {
-                    join(lastRoomKey, lastUserId, lastUserName);
-                }
+                join(lastRoomKey, lastUserId, lastUserName);
             }
         }
 
         public void pauseAudio()
         {
-            lock (sync)
-            {
-                paused = true;
-                updateSelfTalking();
-            }
+            paused = true;
+            updateSelfTalking();
         }
 
         public void resumeAudio()
         {
-            lock (sync)
-            {
-                paused = false;
-                updateSelfTalking();
-            }
+            paused = false;
+            updateSelfTalking();
         }
 
         public void enableAux(bool enableAux)
         {
-            lock (sync)
-            {
-                auxEnabled = enableAux;
-            }
+            auxEnabled = enableAux;
         }
 
         public void enableRecorder(bool enableRecorder)
         {
-            lock (sync)
-            {
-                recorderEnabled = enableRecorder;
-            }
+            recorderEnabled = enableRecorder;
         }
 
         public void setAuxVolume(int volume)
         {
-            lock (sync)
-            {
-                auxVolume = Math.Clamp(volume, 0, 100);
-            }
+            auxVolume = Math.Clamp(volume, 0, 100);
         }
 
         public void setPlayVolume(int volume)
         {
-            lock (sync)
-            {
-                playVolume = Math.Clamp(volume, 0, 100);
-            }
+            playVolume = Math.Clamp(volume, 0, 100);
         }
 
         public float getCaptureSoundLevel()
         {
-            lock (sync)
-            {
-                return self == null ? 0f : captured(self);
-            }
+            return self == null ? 0f : captured(self);
         }
 
         /// <summary>
@@ -276,38 +212,29 @@ namespace com.zego.avroom.unity3dproxy
         /// </summary>
         public float getPlaySoundLevel(string userId)
         {
-            lock (sync)
+            if (self == null || paused || !speakerOn || muted)
             {
-                if (self == null || paused || !speakerOn || muted)
-                {
-                    return 0f;
-                }
-                var member = find(roomKey, userId);
-                if (member == null || member == self)
-                {
-                    return 0f;
-                }
-                return captured(member) * playVolume / 100f;
+                return 0f;
             }
+            var member = find(roomKey, userId);
+            if (member == null || member == self)
+            {
+                return 0f;
+            }
+            return captured(member) * playVolume / 100f;
         }
 
         public void setTestServer(string testServerIp, int testServerPort, bool enable)
         {
-            lock (sync)
-            {
-                this.testServerIp = testServerIp;
-                this.testServerPort = testServerPort;
-                testServerEnabled = enable;
-            }
+            this.testServerIp = testServerIp;
+            this.testServerPort = testServerPort;
+            testServerEnabled = enable;
         }
 
         public void setLogLevel(int level, string strLogDir)
         {
-            lock (sync)
-            {
-                logLevel = level;
-                logDir = strLogDir;
-            }
+            logLevel = level;
+            logDir = strLogDir;
         }
 
         // ---- test hooks: what the network and the device would do ----
@@ -315,44 +242,25 @@ namespace com.zego.avroom.unity3dproxy
         /// <summary>Forgets every room, member and pending recorder data.</summary>
         public static void ResetAll()
         {
-            lock (sync)
+            foreach (var list in rooms.Values)
             {
-                foreach (var list in rooms.Values)
+                foreach (var member in list)
                 {
-                    foreach (var member in list)
+                    if (member.Proxy != null)
                     {
-                        if (member.Proxy != null)
-                        {
-                            member.Proxy.self = null;
-                        }
+                        member.Proxy.self = null;
                     }
                 }
-                rooms.Clear();
-                nextMessageSeq = 0;
-                AVRoomCallbackDelegate.clear();
             }
+            rooms.Clear();
+            nextMessageSeq = 0;
+            AVRoomCallbackDelegate.clear();
         }
 
         /// <summary>A remote user joins the room (now, or found there by a later join).</summary>
         public static void SimulateRemoteUser(int roomKey, string userId, string userName)
         {
-            lock (sync)
-            {
-                addMember(roomKey, new Member { UserId = userId, UserName = userName });
-            }
-        }
-
-        /// <summary>A remote user leaves the room.</summary>
-        public static void SimulateRemoteUserLeave(int roomKey, string userId)
-        {
-            lock (sync)
-            {
-                var member = find(roomKey, userId);
-                if (member != null && member.Proxy == null)
-                {
-                    removeMember(roomKey, member);
-                }
-            }
+            addMember(roomKey, new Member { UserId = userId, UserName = userName });
         }
 
         /// <summary>
@@ -362,88 +270,11 @@ namespace com.zego.avroom.unity3dproxy
         /// </summary>
         public static void SimulateTalking(int roomKey, string userId, float level)
         {
-            lock (sync)
+            var member = find(roomKey, userId);
+            if (member != null)
             {
-                var member = find(roomKey, userId);
-                if (member != null)
-                {
-                    member.Voice = level;
-                    updateTalking(roomKey, member);
-                }
-            }
-        }
-
-        /// <summary>A remote user broadcasts a text message to the room.</summary>
-        public static void SimulateBroadcastTextMsg(int roomKey, string userId, string userName, string content)
-        {
-            lock (sync)
-            {
-                broadcastText(roomKey, new Member { UserId = userId, UserName = userName }, content);
-            }
-        }
-
-        /// <summary>The device recorded pcm: every proxy in a room with the recorder on reports it.</summary>
-        public static void SimulateRecordedData(byte[] pcm, int sampleRate, int numChannels, int bitDepth)
-        {
-            lock (sync)
-            {
-                foreach (var proxy in localProxies())
-                {
-                    if (proxy.recorderEnabled && !proxy.paused)
-                    {
-                        proxy.record((byte[])pcm.Clone(), sampleRate, numChannels, bitDepth);
-                    }
-                }
-            }
-        }
-
-        /// <summary>The network drops: every proxy in a room loses it (reGetInRoom joins again).</summary>
-        public static void SimulateDisconnect(int errorCode)
-        {
-            lock (sync)
-            {
-                foreach (var proxy in localProxies())
-                {
-                    removeMember(proxy.roomKey, proxy.self);
-                    proxy.send("onDisconnected", JsonSerializer.Serialize(new { errorCode = errorCode }));
-                }
-            }
-        }
-
-        /// <summary>The server kicks every proxy out of its room.</summary>
-        public static void SimulateKickOut(int reason, string message)
-        {
-            lock (sync)
-            {
-                foreach (var proxy in localProxies())
-                {
-                    removeMember(proxy.roomKey, proxy.self);
-                    proxy.send("onKickOut", JsonSerializer.Serialize(new { reason = reason, message = message }));
-                }
-            }
-        }
-
-        /// <summary>Every proxy in a room reports an SDK error.</summary>
-        public static void SimulateError(int errorCode, string description)
-        {
-            lock (sync)
-            {
-                foreach (var proxy in localProxies())
-                {
-                    proxy.send("onError", JsonSerializer.Serialize(new { errorCode = errorCode, description = description }));
-                }
-            }
-        }
-
-        /// <summary>Every proxy in a room reports a device failure.</summary>
-        public static void SimulateDeviceError(string deviceName, int errorCode)
-        {
-            lock (sync)
-            {
-                foreach (var proxy in localProxies())
-                {
-                    proxy.send("onDeviceError", JsonSerializer.Serialize(new { deviceName = deviceName, errorCode = errorCode }));
-                }
+                member.Voice = level;
+                updateTalking(roomKey, member);
             }
         }
 
@@ -459,21 +290,18 @@ namespace com.zego.avroom.unity3dproxy
             {
                 return;
             }
-            lock (sync)
+            var length = Math.Clamp(dataLength, 0, buffer.Length);
+            foreach (var proxy in localProxies())
             {
-                var length = Math.Clamp(dataLength, 0, buffer.Length);
-                foreach (var proxy in localProxies())
+                if (proxy.auxEnabled && proxy.recorderEnabled && !proxy.paused)
                 {
-                    if (proxy.auxEnabled && proxy.recorderEnabled && !proxy.paused)
+                    var frame = new byte[length];
+                    Array.Copy(buffer, frame, length);
+                    if (bitDepth == 16)
                     {
-                        var frame = new byte[length];
-                        Array.Copy(buffer, frame, length);
-                        if (bitDepth == 16)
-                        {
-                            scalePcm16(frame, proxy.auxVolume);
-                        }
-                        proxy.record(frame, sampleRate, numChannels, bitDepth);
+                        scalePcm16(frame, proxy.auxVolume);
                     }
+                    proxy.record(frame, sampleRate, numChannels, bitDepth);
                 }
             }
         }
@@ -481,17 +309,6 @@ namespace com.zego.avroom.unity3dproxy
         private void join(int key, string userId, string userName)
         {
             leave();
-            var old = find(key, userId);
-            if (old != null)
-            {
-                // the same user logged in again: the older login goes
-                removeMember(key, old);
-                if (old.Proxy != null)
-                {
-                    old.Proxy.send("onKickOut", JsonSerializer.Serialize(new { reason = 1, message = "logged in elsewhere" }));
-                }
-            }
-
             roomKey = key;
             lastRoomKey = key;
             lastUserId = userId;
@@ -627,29 +444,6 @@ namespace com.zego.avroom.unity3dproxy
             }
         }
 
-        private static void broadcastText(int key, Member sender, string content)
-        {
-            List<Member> list;
-            if (!rooms.TryGetValue(key, out list))
-            {
-                return;
-            }
-            var msg = JsonSerializer.Serialize(new
-            {
-                userId = sender.UserId,
-                userName = sender.UserName,
-                content = content,
-                sendTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
-            });
-            foreach (var other in list)
-            {
-                if (other != sender && other.Proxy != null)
-                {
-                    other.Proxy.send("onReceiveBroadcastTextMsg", msg);
-                }
-            }
-        }
-
         private static float captured(Member member)
         {
             var proxy = member.Proxy;
@@ -689,12 +483,7 @@ namespace com.zego.avroom.unity3dproxy
 
         private static List<object> usersJson(IEnumerable<Member> members)
         {
-            var users = new List<object>();
-            foreach (var member in members)
-            {
-                users.Add(userJson(member));
-            }
-            return users;
+            return members.Select(userJson).ToList();
         }
 
         private static void scalePcm16(byte[] frame, int volume)
@@ -714,7 +503,6 @@ namespace com.zego.avroom.unity3dproxy
     /// </summary>
     public class AVRoomCallbackDelegate
     {
-        private static readonly object sync = new object();
         private static readonly Dictionary<long, byte[]> recorded = new Dictionary<long, byte[]>();
         private static long nextRequestCode;
 
@@ -727,35 +515,21 @@ namespace com.zego.avroom.unity3dproxy
         /// <summary>The recorded data reported under requestCode, handed out once; null if none.</summary>
         public static byte[] onRecorderCallbackReturn(long requestCode)
         {
-            lock (sync)
-            {
-                byte[] data;
-                if (!recorded.TryGetValue(requestCode, out data))
-                {
-                    return null;
-                }
-                recorded.Remove(requestCode);
-                return data;
-            }
+            byte[] data;
+            return recorded.Remove(requestCode, out data) ? data : null;
         }
 
         internal static long putRecordedData(byte[] data)
         {
-            lock (sync)
-            {
-                var requestCode = ++nextRequestCode;
-                recorded[requestCode] = data;
-                return requestCode;
-            }
+            var requestCode = ++nextRequestCode;
+            recorded[requestCode] = data;
+            return requestCode;
         }
 
         internal static void clear()
         {
-            lock (sync)
-            {
-                recorded.Clear();
-                nextRequestCode = 0;
-            }
+            recorded.Clear();
+            nextRequestCode = 0;
         }
     }
 }

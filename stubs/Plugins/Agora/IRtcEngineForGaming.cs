@@ -1,8 +1,8 @@
 // Stand-in for the Agora gaming voice SDK (agora_gaming_rtc): no voice service; the engine keeps
 // its channel state in memory and raises its callbacks from Poll(), as the SDK does: the ones the
 // calls queued, then a volume indication every `interval` ms once enabled while in a channel.
-// There is no microphone and no other member in the channel, so the indication lists the local user
-// (uid 0) at volume 0.
+// There is no microphone, so the local user (uid 0) is listed at volume 0; tests put remote users in
+// the channel with SimulateRemoteUser, listed at their volume unless muted by them or by the game.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -72,6 +72,9 @@ namespace agora_gaming_rtc
         private bool localMuted;
         private bool audioEnabled = true;
         private readonly HashSet<uint> mutedRemotes = new HashSet<uint>();
+        // remote users in the channel (uid -> volume 0..255) and those who muted their own stream
+        private readonly Dictionary<uint, uint> remotes = new Dictionary<uint, uint>();
+        private readonly HashSet<uint> remotesMuting = new HashSet<uint>();
         private int indicationInterval;
         private long lastIndication;
         private bool defaultRouteToSpeaker;
@@ -94,6 +97,27 @@ namespace agora_gaming_rtc
                 instance = new IRtcEngineForGaming(appId);
             }
             return instance;
+        }
+
+        /// <summary>Test hook: forgets the engine; the next getEngine makes a new one.</summary>
+        public static void ResetAll()
+        {
+            instance = null;
+        }
+
+        /// <summary>
+        /// Test hook: a remote user in the channel speaks at volume (0..255), its own stream muted or
+        /// not; OnUserJoined (when new) and OnUserMuted (when it changed) follow from the next Poll.
+        /// </summary>
+        public void SimulateRemoteUser(uint uid, uint volume, bool muted)
+        {
+            if (channelName == null)
+                return;
+            if (!remotes.ContainsKey(uid))
+                pending.Enqueue(() => OnUserJoined?.Invoke(uid, 0));
+            remotes[uid] = volume;
+            if (muted ? remotesMuting.Add(uid) : remotesMuting.Remove(uid))
+                pending.Enqueue(() => OnUserMuted?.Invoke(uid, muted));
         }
 
         public int SetChannelProfile(CHANNEL_PROFILE profile)
@@ -152,11 +176,13 @@ namespace agora_gaming_rtc
                 return 0;
             RtcStats stats = new RtcStats();
             stats.duration = (uint)((clock.ElapsedMilliseconds - joinedAt) / 1000);
-            stats.users = 1;
+            stats.users = 1 + (uint)remotes.Count;
             channelName = null;
             channelKey = null;
             localUid = 0;
             mutedRemotes.Clear();
+            remotes.Clear();
+            remotesMuting.Clear();
             pending.Enqueue(() =>
             {
                 LeaveChannelHandler handler = OnLeaveChannel;
@@ -249,14 +275,22 @@ namespace agora_gaming_rtc
             {
                 lastIndication = now;
                 // Nothing is captured, so the local user (uid 0 in the report) is silent, muted or not;
-                // remote users would be listed here unless muted, but none can join this channel.
-                AudioVolumeInfo local = new AudioVolumeInfo();
-                local.uid = 0;
-                local.volume = 0;
-                AudioVolumeInfo[] speakers = new AudioVolumeInfo[] { local };
+                // a remote user is heard at the playback volume unless muted or audio is off.
+                List<AudioVolumeInfo> speakers = new List<AudioVolumeInfo> { new AudioVolumeInfo() };
+                uint total = 0;
+                foreach (KeyValuePair<uint, uint> remote in remotes)
+                {
+                    if (!audioEnabled || mutedRemotes.Contains(remote.Key) || remotesMuting.Contains(remote.Key))
+                        continue;
+                    AudioVolumeInfo info = new AudioVolumeInfo();
+                    info.uid = remote.Key;
+                    info.volume = (uint)Math.Min(255, remote.Value * playbackVolume / 100);
+                    total = Math.Min(255, total + info.volume);
+                    speakers.Add(info);
+                }
                 VolumeIndicationHandler handler = OnVolumeIndication;
                 if (handler != null)
-                    handler(speakers, speakers.Length, 0);
+                    handler(speakers.ToArray(), speakers.Count, (int)total);
             }
         }
 
