@@ -43,7 +43,7 @@ public class PingComponent : MonoBehaviourSingleton<PingComponent>
         MonoBehaviourSingleton<TcpManager>.Ins.RegisterCallback(game_server.GameServerCMD.CMD_PING_RSP, delegate (byte[] buff)
         {
             game_server.game_server_ping_rsp rsp = CmdBase.ProtoBufDeserialize<game_server.game_server_ping_rsp>(buff);
-            Singleton<TimeManager>.Ins.UpdateServerTick((uint)rsp.server_time);
+            Singleton<TimeManager>.Ins.UpdateServerTick(rsp.server_time);
             // The callback only records the id. The loop checks it on its next tick.
             recvPingId = rsp.ping_id;
         });

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers, on 127.0.0.1 only: an HTTP server serving a folder as the CDN
 // (version file, patch lists, patch archives).
-// Usage: Server [--port 18080] [--root stubs/Server/cdn]
+// Usage: Server [--port 18080] [--root stubs/Server/cdn] [--uploads DIR]
+//   [--game-port 18888] [--game-ping off]   (game server over TCP, GameServerStub.cs)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,13 +15,19 @@ public static class StubServer
     {
         int port = 18080;
         string root = "stubs/Server/cdn";
+        string uploads = null;
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
             else if (args[i] == "--root") root = args[i + 1];
+            else if (args[i] == "--uploads") uploads = args[i + 1];
         }
         var http = new HttpStub(port, Path.GetFullPath(root));
         // endpoints: each stand-in service adds its routes here
+        GameServerStub.Start(args);
+        SignInStub.Register(http);
+        CloudStub.Register(http, args);
+        UploadStub.Register(http, uploads);
         http.Start();
         Console.WriteLine("Stub server: http://127.0.0.1:{0}/ serving {1}", port, http.Root);
         var quit = new ManualResetEventSlim();
