@@ -1,6 +1,6 @@
 // Stand-in for the game's servers, on 127.0.0.1 only: an HTTP server serving a folder as the CDN
-// (version file, patch lists, patch archives).
-// Usage: Server [--port 18080] [--root stubs/Server/cdn] [--uploads DIR]
+// (version file, patch lists, patch archives), and the services added in the files beside it.
+// Usage: Server [--port 18080] [--root stubs/Server/cdn] [--uploads DIR] [--cloud-keys AK:SK] [--cloud-dir DIR]
 //   [--game-port 18888] [--game-ping off]   (game server over TCP, GameServerStub.cs)
 using System;
 using System.Collections.Generic;
