@@ -60,13 +60,13 @@ public class MultiLayerButton : MonoBehaviour
     private void OnButtonUp(GameObject go)
     {
         if (selfBtn != null && go == selfBtn.gameObject)
-            OnPress();
+            OnRelease();
     }
 
     private void OnButtonDown(GameObject go)
     {
         if (selfBtn != null && go == selfBtn.gameObject)
-            OnRelease();
+            OnPress();
 
     }
 

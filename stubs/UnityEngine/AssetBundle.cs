@@ -176,6 +176,7 @@ namespace UnityEngine
             if (ext == ".prefab") return Prefab(name, Encoding.UTF8.GetString(data));
             Type t = type != typeof(Object) && typeof(Object).IsAssignableFrom(type) && type != typeof(GameObject) && !type.IsAbstract ? type : ByExtension(ext);
             if (t == typeof(TextAsset)) return new TextAsset(name, data);
+            if (t == typeof(AudioClip)) return AudioClip.FromFile(name, data);
             Object o;
             try { o = (Object)Activator.CreateInstance(t, true); }
             catch (MissingMethodException) { o = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t); }
