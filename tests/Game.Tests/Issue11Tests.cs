@@ -275,8 +275,8 @@ public class Issue11Tests
         Assert.Equal("red wood copied", mat.name + " " + mat.mainTexture.name + " " + SystemUtils.GetClipBoardString());
         SystemUtils.SetClipBoardString("");
         SystemUtils.RestartApp();
-        Assert.True(com.obvivo.android.MainActivity.RestartRequested);
-        com.obvivo.android.MainActivity.RestartRequested = false;
+        Assert.True(com.unity3d.player.UnityPlayerActivity.RestartRequested);
+        com.unity3d.player.UnityPlayerActivity.RestartRequested = false;
         TestWorld.Reset();
         SystemUtils.QuitApp();
         EngineLoop.Step();

@@ -6,15 +6,15 @@ namespace com.unity3d.player
 {
     public class UnityPlayer
     {
-        private static com.obvivo.android.MainActivity activity;
+        private static com.unity3d.player.UnityPlayerActivity activity;
 
-        public static com.obvivo.android.MainActivity currentActivity
+        public static com.unity3d.player.UnityPlayerActivity currentActivity
         {
             get
             {
                 if (activity == null)
                 {
-                    activity = new com.obvivo.android.MainActivity();
+                    activity = new com.unity3d.player.UnityPlayerActivity();
                 }
                 return activity;
             }

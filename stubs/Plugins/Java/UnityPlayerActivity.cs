@@ -1,14 +1,13 @@
-// Stand-in for the game's Android activity (com.obvivo.android.MainActivity, reached as
+// Stand-in for the game's Android activity (com.unity3d.player.UnityPlayerActivity, reached as
 // UnityPlayer.currentActivity): WeChat and QQ sign-in answered with generated tokens, WeChat Pay
 // and Alipay answered unpaid, user info, quit and restart. Answers go back as the Java side sends
 // them, through UnitySendMessage to the game's LoginManager and PayManager objects.
 using System;
 using UnityEngine;
-using com.unity3d.player;
 
-namespace com.obvivo.android
+namespace com.unity3d.player
 {
-    public class MainActivity
+    public class UnityPlayerActivity
     {
         /// <summary>
         /// Names of the objects the answers go to: those the boot scene gives them.
