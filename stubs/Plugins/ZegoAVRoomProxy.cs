@@ -45,18 +45,12 @@ namespace com.zego.avroom.unity3dproxy
 
         private bool speakerOn = true;
         private bool muted;
-        private bool bluetoothOn;
         private bool micOn = true;
         private bool paused;
         private bool auxEnabled;
         private bool recorderEnabled;
         private int auxVolume = 100;
         private int playVolume = 100;
-        private string testServerIp;
-        private int testServerPort;
-        private bool testServerEnabled;
-        private int logLevel;
-        private string logDir;
 
         // ---- the Java API the game calls ----
 
@@ -114,7 +108,7 @@ namespace com.zego.avroom.unity3dproxy
 
         public void setBluetoothOn(bool bluetoothOn)
         {
-            this.bluetoothOn = bluetoothOn;
+            // No audio route here to switch.
         }
 
         public void enableMic(bool enableMic)
@@ -226,15 +220,12 @@ namespace com.zego.avroom.unity3dproxy
 
         public void setTestServer(string testServerIp, int testServerPort, bool enable)
         {
-            this.testServerIp = testServerIp;
-            this.testServerPort = testServerPort;
-            testServerEnabled = enable;
+            // No voice server here to point elsewhere.
         }
 
         public void setLogLevel(int level, string strLogDir)
         {
-            logLevel = level;
-            logDir = strLogDir;
+            // No SDK log here to configure.
         }
 
         // ---- test hooks: what the network and the device would do ----

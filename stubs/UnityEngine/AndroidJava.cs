@@ -49,10 +49,7 @@ namespace UnityEngine
         public void CallStatic(string methodName, params object[] args) { Invoke(methodName, true, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(Invoke(methodName, true, args)); }
 
-        public T Get<T>(string fieldName) { return Result<T>(Member(fieldName, false).get()); }
-        public T GetStatic<T>(string fieldName) { return Result<T>(Member(fieldName, true).get()); }
-        public void Set<T>(string fieldName, T val) { Member(fieldName, false).set(Unwrap(new object[] { val })[0]); }
-        public void SetStatic<T>(string fieldName, T val) { Member(fieldName, true).set(Unwrap(new object[] { val })[0]); }
+        public T GetStatic<T>(string fieldName) { return Result<T>(Member(fieldName)); }
 
         public void Dispose() { }
 
@@ -66,13 +63,13 @@ namespace UnityEngine
             return Run(() => m.Invoke(m.IsStatic ? null : instance, Convert(m.GetParameters(), args)));
         }
 
-        (Func<object> get, Action<object> set) Member(string name, bool isStatic)
+        object Member(string name)
         {
-            BindingFlags flags = BindingFlags.Public | (isStatic ? BindingFlags.Static : BindingFlags.Instance);
+            BindingFlags flags = BindingFlags.Public | BindingFlags.Static;
             FieldInfo f = type.GetField(name, flags);
-            if (f != null) return (() => f.GetValue(instance), v => f.SetValue(instance, ConvertTo(v, f.FieldType)));
+            if (f != null) return f.GetValue(null);
             PropertyInfo p = type.GetProperty(name, flags);
-            if (p != null) return (() => Run(() => p.GetValue(instance)), v => Run(() => { p.SetValue(instance, ConvertTo(v, p.PropertyType)); return null; }));
+            if (p != null) return Run(() => p.GetValue(null));
             throw new AndroidJavaException("java.lang.NoSuchFieldError: no field " + name + " in " + type.FullName);
         }
 

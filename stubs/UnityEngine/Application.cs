@@ -7,7 +7,7 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        Android = 11
     }
 
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
@@ -32,7 +32,6 @@ namespace UnityEngine
                     projectRoot = FindRoot(Directory.GetCurrentDirectory()) ?? FindRoot(AppContext.BaseDirectory) ?? Directory.GetCurrentDirectory();
                 return projectRoot;
             }
-            set { projectRoot = value; }
         }
 
         static string FindRoot(string dir)
@@ -42,7 +41,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static string dataPath { get { return Path.Combine(projectRootPath, "Assets"); } }
         static string streamingPath;
         public static string streamingAssetsPath
         {
@@ -59,7 +57,6 @@ namespace UnityEngine
         public static string temporaryCachePath
         {
             get { return cachePath ?? (cachePath = TempFolder("cache")); }
-            set { cachePath = value; }
         }
 
         static string TempFolder(string name)
@@ -70,21 +67,10 @@ namespace UnityEngine
         }
 
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static string version { get; set; } = "1.0.0";
-        public static string identifier { get; set; } = "com.example.game";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static bool isPlaying { get { return true; } }
-
-        // The last URL OpenURL was given (there is no browser), for the host and tests.
-        public static string lastOpenedURL { get; private set; }
 
         public static void OpenURL(string url)
         {
-            lastOpenedURL = url;
             Console.WriteLine("[OpenURL] " + url);
         }
 
@@ -116,8 +102,6 @@ namespace UnityEngine
         {
             platform = RuntimePlatform.Android;
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            lastOpenedURL = null;
-            targetFrameRate = -1;
             logMessageReceived = null;
             logMessageReceivedThreaded = null;
         }

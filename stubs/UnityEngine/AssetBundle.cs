@@ -10,11 +10,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get; internal set; }
-    }
-
     public class AssetBundle : Object
     {
         static readonly List<AssetBundle> loaded = new List<AssetBundle>();
@@ -68,13 +63,6 @@ namespace UnityEngine
 
         public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return LoadFromMemory(binary); }
 
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
-        {
-            var request = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
-            request.Complete();
-            return request;
-        }
-
         static AssetBundle FromZip(byte[] data)
         {
             try
@@ -101,8 +89,6 @@ namespace UnityEngine
 
         public string[] GetAllAssetNames() { return entries.Keys.ToArray(); }
 
-        public bool Contains(string name) { return Match(name).Any(); }
-
         // A name matches a full asset path or its tail, with or without the extension, in any case.
         IEnumerable<string> Match(string name)
         {
@@ -121,7 +107,6 @@ namespace UnityEngine
         }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 
         public Object LoadAsset(string name, Type type)
         {
@@ -133,10 +118,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
-        public T[] LoadAllAssets<T>() where T : Object { return LoadAllAssets(typeof(T)).Cast<T>().ToArray(); }
-        public Object[] LoadAllAssets(Type type) { return entries.Keys.Select(k => Asset(k, type)).Where(type.IsInstanceOfType).ToArray(); }
 
         Object Asset(string key, Type type)
         {
@@ -155,19 +136,17 @@ namespace UnityEngine
             isDestroyed = true;
         }
 
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
+        internal static void UnloadAll()
         {
-            foreach (AssetBundle b in loaded.ToList()) b.Unload(unloadAllObjects);
+            foreach (AssetBundle b in loaded.ToList()) b.Unload(true);
         }
-
-        internal static void UnloadAll() { UnloadAllAssetBundles(true); }
     }
 
     // Turns an asset file into an engine object: prefabs into GameObject templates, asked-for or known
     // asset types into plain objects of that type, anything else into a TextAsset.
     internal static class AssetFiles
     {
-        internal static Object Load(string file, Type type) { return Create(file, File.ReadAllBytes(file), type); }
+        internal static Object Load(string file) { return Create(file, File.ReadAllBytes(file), typeof(Object)); }
 
         internal static Object Create(string path, byte[] data, Type type)
         {

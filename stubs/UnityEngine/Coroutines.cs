@@ -32,35 +32,13 @@ namespace UnityEngine
     // A long operation; whoever runs it calls Complete() (any thread) when it is done.
     public class AsyncOperation : YieldInstruction
     {
-        Action<AsyncOperation> completedHandlers;
         volatile bool done;
 
         public bool isDone { get { return done; } }
-        public float progress { get; internal set; }
-        public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (done) value(this); else completedHandlers += value; }
-            remove { completedHandlers -= value; }
-        }
 
         internal void Complete()
         {
-            if (done) return;
-            progress = 1f;
             done = true;
-            Action<AsyncOperation> handlers = completedHandlers;
-            completedHandlers = null;
-            if (handlers != null) EngineLoop.Post(() => handlers(this));
-        }
-
-        internal static AsyncOperation Done()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
     }
 
@@ -68,7 +46,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitingFor;
         internal int yieldFrame;
@@ -88,7 +65,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner, methodName = methodName };
             co.stack.Push(routine);
             running.Add(co);
             Advance(co);

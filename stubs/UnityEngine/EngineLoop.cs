@@ -16,12 +16,11 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float due;
-            public float repeat;
         }
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly List<(Object obj, float due)> pendingDestroy = new List<(Object, float)>();
+        static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
@@ -50,7 +49,6 @@ namespace UnityEngine
             float dt = Time.frameCount == 0 ? 0f : (float)(now - lastFrameClock);
             lastFrameClock = now;
             Time.frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -70,16 +68,14 @@ namespace UnityEngine
             Broadcast("Update");
             CoroutineRunner.Tick();
             RunInvokes();
-            Broadcast("LateUpdate");
             Broadcast("OnGUI");
             GUI.EndOnGUIFrame();
 
             CoroutineRunner.EndOfFrame();
-            foreach (var p in pendingDestroy.ToList())
+            foreach (Object o in pendingDestroy.ToList())
             {
-                if (p.due > Time.time) continue;
-                pendingDestroy.Remove(p);
-                if (p.obj) p.obj.DestroyNow();
+                pendingDestroy.Remove(o);
+                if (o) o.DestroyNow();
             }
             if (quitRequested)
             {
@@ -177,26 +173,16 @@ namespace UnityEngine
         }
         internal static IEnumerable<GameObject> SceneObjects() { return objects.ToList(); }
 
-        internal static void ScheduleDestroy(Object obj, float delay)
+        internal static void ScheduleDestroy(Object obj)
         {
-            pendingDestroy.Add((obj, Time.time + delay));
+            pendingDestroy.Add(obj);
         }
 
         // ---- Invoke timers ----------------------------------------------------------------------
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + time, repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(i => ReferenceEquals(i.target, mb) && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.target, mb) && (method == null || i.method == method));
+            invokes.Add(new InvokeEntry { target = mb, method = method, due = Time.time + time });
         }
 
         static void RunInvokes()
@@ -204,9 +190,8 @@ namespace UnityEngine
             foreach (InvokeEntry e in invokes.ToList())
             {
                 if (!invokes.Contains(e) || e.due > Time.time) continue;
-                if (e.target.isDestroyed) { invokes.Remove(e); continue; }
-                if (e.repeat > 0f) e.due += e.repeat;
-                else invokes.Remove(e);
+                invokes.Remove(e);
+                if (e.target.isDestroyed) continue;
                 if (Messages.Find(e.target.GetType(), e.method, 0) == null)
                     Debug.LogError("Trying to Invoke method: " + e.target.GetType().Name + "." + e.method + " couldn't be called.");
                 else Messages.Call(e.target, e.method);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI and GUILayout (UnityEngine): labels and buttons are written to the console
+// Stand-in for Unity's immediate-mode GUI (UnityEngine): labels and buttons are written to the console
 // when their text changes, and a button reports a press when the host has tapped its label with GUI.Tap.
 //
 // Frame contract (EngineLoop): after the OnGUI pass of each frame call GUI.EndOnGUIFrame(); EngineLoop.Reset
@@ -27,16 +27,7 @@ namespace UnityEngine
         public static GUISkin skin
         {
             get { return currentSkin ?? (currentSkin = new GUISkin()); }
-            set { currentSkin = value; }
         }
-
-        public static Color color { get; set; } = Color.white;
-        public static Color backgroundColor { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
-        public static bool enabled { get; set; } = true;
-        public static bool changed { get; set; }
-        public static int depth { get; set; }
-        public static string tooltip { get; set; } = "";
 
         // Host side: presses the button showing this label (case-insensitive, trimmed) at the next OnGUI pass.
         // Callable from any thread; a tap no button took during a whole pass is dropped.
@@ -83,10 +74,6 @@ namespace UnityEngine
             drawn.Clear();
             occurrences.Clear();
             currentSkin = null;
-            color = backgroundColor = contentColor = Color.white;
-            enabled = true;
-            changed = false;
-            depth = 0;
         }
 
         // The element's key: kind, place and how many times that place was drawn before in this pass.
@@ -117,10 +104,6 @@ namespace UnityEngine
 
         internal static bool TakeTap(string label)
         {
-            if (!enabled)
-            {
-                return false;
-            }
             string wanted = (label ?? "").Trim();
             lock (tapLock)
             {
@@ -131,7 +114,6 @@ namespace UnityEngine
                 }
                 taps.RemoveAt(i);
             }
-            changed = true;
             return true;
         }
 
@@ -140,144 +122,15 @@ namespace UnityEngine
             return string.Format("{0},{1},{2},{3}", r.x, r.y, r.width, r.height);
         }
 
-        static string TextOf(GUIContent content)
+        public static void Label(Rect position, string text, GUIStyle style)
         {
-            return content != null ? content.text : "";
+            Show("GUI.Label", KeyOf("label", Place(position)), text);
         }
 
-        public static void Label(Rect position, string text) { Label(position, new GUIContent(text), skin.label); }
-        public static void Label(Rect position, string text, GUIStyle style) { Label(position, new GUIContent(text), style); }
-        public static void Label(Rect position, GUIContent content) { Label(position, content, skin.label); }
-
-        public static void Label(Rect position, GUIContent content, GUIStyle style)
+        public static bool Button(Rect position, string text)
         {
-            Show("GUI.Label", KeyOf("label", Place(position)), TextOf(content));
-        }
-
-        public static void Box(Rect position, string text) { Box(position, new GUIContent(text), skin.box); }
-        public static void Box(Rect position, string text, GUIStyle style) { Box(position, new GUIContent(text), style); }
-        public static void Box(Rect position, GUIContent content) { Box(position, content, skin.box); }
-
-        public static void Box(Rect position, GUIContent content, GUIStyle style)
-        {
-            Show("GUI.Box", KeyOf("box", Place(position)), TextOf(content));
-        }
-
-        public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), skin.button); }
-        public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-        public static bool Button(Rect position, GUIContent content) { return Button(position, content, skin.button); }
-
-        public static bool Button(Rect position, GUIContent content, GUIStyle style)
-        {
-            string text = TextOf(content);
             Show("GUI.Button", KeyOf("button", Place(position)), text);
             return TakeTap(text);
         }
-
-        // No keyboard: the text comes back as given.
-        public static string TextField(Rect position, string text) { return TextField(position, text, -1, skin.textField); }
-        public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, skin.textField); }
-        public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
-
-        public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
-        {
-            text = text ?? "";
-            if (maxLength >= 0 && text.Length > maxLength)
-            {
-                text = text.Substring(0, maxLength);
-            }
-            Show("GUI.TextField", KeyOf("textfield", Place(position)), text);
-            return text;
-        }
-
-        public static bool Toggle(Rect position, bool value, string text)
-        {
-            Show("GUI.Toggle", KeyOf("toggle", Place(position)), text);
-            return TakeTap(text) ? !value : value;
-        }
-    }
-
-    public sealed class GUILayoutOption
-    {
-        internal readonly string kind;
-        internal readonly float value;
-
-        internal GUILayoutOption(string kind, float value)
-        {
-            this.kind = kind;
-            this.value = value;
-        }
-    }
-
-    // Layout calls keyed by their order in the pass (no real layout is computed).
-    public class GUILayout
-    {
-        static int areaDepth;
-
-        static string Next(string kind)
-        {
-            return GUI.KeyOf(kind, "layout");
-        }
-
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption("width", width); }
-        public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
-        public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("minWidth", minWidth); }
-        public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("minHeight", minHeight); }
-        public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("expandWidth", expand ? 1 : 0); }
-        public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("expandHeight", expand ? 1 : 0); }
-
-        public static void Label(string text, params GUILayoutOption[] options) { GUI.Show("GUI.Label", Next("label"), text); }
-        public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { GUI.Show("GUI.Label", Next("label"), text); }
-        public static void Label(GUIContent content, params GUILayoutOption[] options) { GUI.Show("GUI.Label", Next("label"), content != null ? content.text : ""); }
-        public static void Box(string text, params GUILayoutOption[] options) { GUI.Show("GUI.Box", Next("box"), text); }
-
-        public static bool Button(string text, params GUILayoutOption[] options) { return Button(text, GUI.skin.button, options); }
-
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options)
-        {
-            GUI.Show("GUI.Button", Next("button"), text);
-            return GUI.TakeTap(text);
-        }
-
-        public static bool Button(GUIContent content, params GUILayoutOption[] options)
-        {
-            return Button(content != null ? content.text : "", GUI.skin.button, options);
-        }
-
-        public static string TextField(string text, params GUILayoutOption[] options)
-        {
-            GUI.Show("GUI.TextField", Next("textfield"), text);
-            return text ?? "";
-        }
-
-        public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
-        {
-            GUI.Show("GUI.Toggle", Next("toggle"), text);
-            return GUI.TakeTap(text) ? !value : value;
-        }
-
-        public static void Space(float pixels) { }
-        public static void FlexibleSpace() { }
-        public static void BeginHorizontal(params GUILayoutOption[] options) { }
-        public static void BeginHorizontal(GUIStyle style, params GUILayoutOption[] options) { }
-        public static void EndHorizontal() { }
-        public static void BeginVertical(params GUILayoutOption[] options) { }
-        public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
-        public static void EndVertical() { }
-
-        public static void BeginArea(Rect screenRect) { areaDepth++; }
-        public static void BeginArea(Rect screenRect, GUIStyle style) { areaDepth++; }
-
-        public static void EndArea()
-        {
-            if (areaDepth == 0)
-            {
-                throw new ArgumentException("You are popping more GUIClips than you are pushing. Make sure they are balanced.");
-            }
-            areaDepth--;
-        }
-
-        public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
-        public static void EndScrollView() { }
     }
 }

@@ -8,20 +8,10 @@ namespace UnityEngine
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-        static readonly JsonSerializerOptions pretty = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
-            return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
-        }
-
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-
-        public static object FromJson(string json, Type type)
-        {
-            return string.IsNullOrEmpty(json) ? null : JsonSerializer.Deserialize(json, type, options);
+            return obj == null ? "" : JsonSerializer.Serialize(obj, obj.GetType(), options);
         }
 
         // Writes the JSON's values over the object's fields; fields the JSON lacks, or whose value does not fit, keep theirs.

@@ -1,9 +1,7 @@
 // Stand-in for Unity's Rect (UnityEngine): position and size in floats.
-using System;
-
 namespace UnityEngine
 {
-    public struct Rect : IEquatable<Rect>
+    public struct Rect
     {
         public float x;
         public float y;
@@ -18,30 +16,6 @@ namespace UnityEngine
             this.height = height;
         }
 
-        public Rect(Vector2 position, Vector2 size)
-            : this(position.x, position.y, size.x, size.y)
-        {
-        }
-
-        public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
-        public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
-        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        public float xMin { get { return x; } }
-        public float yMin { get { return y; } }
-        public float xMax { get { return x + width; } }
-        public float yMax { get { return y + height; } }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-        }
-
-        public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
-        public bool Equals(Rect other) { return this == other; }
-        public override bool Equals(object other) { return other is Rect && Equals((Rect)other); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
         public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
     }
 }

@@ -1,34 +1,20 @@
 // Stand-in for Unity's audio (UnityEngine): AudioClip knows its length, AudioSource keeps play state against Time.time
-// (a non-looping clip stops after clip.length seconds); nothing is heard.
+// (a clip stops after clip.length seconds); nothing is heard.
 using System;
 using System.Text;
 
 namespace UnityEngine
 {
-    public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
-
     public sealed class AudioClip : Object
     {
         AudioClip()
         {
             frequency = 44100;
-            channels = 1;
         }
 
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
-        public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            if (channels <= 0 || frequency <= 0 || lengthSamples < 0)
-            {
-                throw new ArgumentException("Audio clip needs positive channels and frequency and a non-negative length.");
-            }
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
-        }
 
         // An audio file's clip, its length from the WAV header or, for MP3, from the first frame's bit rate.
         internal static AudioClip FromFile(string name, byte[] data)
@@ -48,7 +34,6 @@ namespace UnityEngine
                     int size = BitConverter.ToInt32(data, at + 4);
                     if (id == "fmt " && at + 24 <= data.Length)
                     {
-                        clip.channels = BitConverter.ToInt16(data, at + 10);
                         clip.frequency = BitConverter.ToInt32(data, at + 12);
                         bytesPerFrame = BitConverter.ToInt16(data, at + 20);
                     }
@@ -64,7 +49,6 @@ namespace UnityEngine
             int kbps = Mp3BitRate(data);
             if (kbps > 0)
             {
-                clip.channels = 2;
                 clip.samples = (int)((long)data.Length * 8 * clip.frequency / (kbps * 1000L));
             }
             return clip;
@@ -98,72 +82,19 @@ namespace UnityEngine
         [NonSerialized]
         bool playing;
         [NonSerialized]
-        bool paused;
-        [NonSerialized]
         float startTime;
-        [NonSerialized]
-        float pausedAt;
-        [NonSerialized]
-        float oneShotEnd;
-        float vol = 1f;
-
-        protected AudioSource()
-        {
-            pitch = 1f;
-            playOnAwake = true;
-        }
 
         public AudioClip clip { get; set; }
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; }
-        public float pitch { get; set; }
-        public float spatialBlend { get; set; }
-        public int priority { get; set; }
-        public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
-
-        float Rate { get { return Math.Abs(pitch) > 0f ? Math.Abs(pitch) : 0f; } }
-
-        // Seconds into the clip.
-        public float time
-        {
-            get
-            {
-                if (!playing)
-                {
-                    return 0f;
-                }
-                float t = (paused ? pausedAt : Time.time - startTime) * Rate;
-                float len = clip != null ? clip.length : 0f;
-                return loop && len > 0f ? t % len : Math.Min(t, len);
-            }
-            set
-            {
-                float r = Rate > 0f ? Rate : 1f;
-                if (paused)
-                {
-                    pausedAt = value / r;
-                }
-                else
-                {
-                    startTime = Time.time - value / r;
-                }
-            }
-        }
 
         public bool isPlaying
         {
             get
             {
-                if (Time.time < oneShotEnd)
-                {
-                    return true;
-                }
-                if (!playing || paused || clip == null)
+                if (!playing || clip == null)
                 {
                     return false;
                 }
-                if (!loop && (Time.time - startTime) * Rate >= clip.length)
+                if (Time.time - startTime >= clip.length)
                 {
                     playing = false;
                     return false;
@@ -184,64 +115,17 @@ namespace UnityEngine
                 return;
             }
             playing = true;
-            paused = false;
             startTime = Time.time;
-        }
-
-        public void Play(ulong delay)
-        {
-            PlayDelayed(delay / 44100f);
-        }
-
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            startTime = Time.time + delay;
-        }
-
-        public void PlayOneShot(AudioClip clip)
-        {
-            PlayOneShot(clip, 1f);
-        }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (clip == null || !isActiveAndEnabled)
-            {
-                return;
-            }
-            float r = Rate > 0f ? Rate : 1f;
-            oneShotEnd = Math.Max(oneShotEnd, Time.time + clip.length / r);
         }
 
         public void Stop()
         {
             playing = false;
-            paused = false;
-            oneShotEnd = 0f;
-        }
-
-        public void Pause()
-        {
-            if (playing && !paused)
-            {
-                pausedAt = Time.time - startTime;
-                paused = true;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (playing && paused)
-            {
-                startTime = Time.time - pausedAt;
-                paused = false;
-            }
         }
 
         internal override void OnEnableMessage()
         {
-            if (playOnAwake && clip != null)
+            if (clip != null)
             {
                 Play();
             }
@@ -251,15 +135,5 @@ namespace UnityEngine
         {
             Stop();
         }
-    }
-
-    public sealed class AudioListener : Behaviour
-    {
-        AudioListener()
-        {
-        }
-
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

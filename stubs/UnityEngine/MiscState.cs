@@ -9,8 +9,6 @@ namespace UnityEngine
             GUI.ResetState();
             Screen.ResetState();
             QualitySettings.ResetState();
-            AudioListener.volume = 1f;
-            AudioListener.pause = false;
         }
     }
 }

@@ -5,15 +5,6 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat
-    {
-        Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, BGRA32 = 14
-    }
-
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1, Mirror = 2, MirrorOnce = 3 }
-
     public class Texture : Object
     {
         protected int texWidth;
@@ -23,10 +14,7 @@ namespace UnityEngine
         {
         }
 
-        public virtual int width { get { return texWidth; } set { texWidth = value; } }
-        public virtual int height { get { return texHeight; } set { texHeight = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
+        public virtual int width { get { return texWidth; } }
     }
 
     public class Texture2D : Texture
@@ -41,26 +29,13 @@ namespace UnityEngine
         }
 
         public Texture2D(int width, int height)
-            : this(width, height, TextureFormat.RGBA32, true)
-        {
-        }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
             texWidth = width;
             texHeight = height;
-            this.format = format;
-        }
-
-        public TextureFormat format { get; private set; }
-
-        public bool LoadImage(byte[] data)
-        {
-            return LoadImage(data, false);
         }
 
         // Keeps the bytes; the size comes from the PNG or JPEG header, else stays as created.
-        public bool LoadImage(byte[] data, bool markNonReadable)
+        public bool LoadImage(byte[] data)
         {
             if (data == null || data.Length == 0)
             {
@@ -78,33 +53,12 @@ namespace UnityEngine
             return false;
         }
 
-        public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public bool Resize(int width, int height)
-        {
-            texWidth = width;
-            texHeight = height;
-            encoded = null;
-            return true;
-        }
-
         public byte[] EncodeToPNG()
         {
             return encoded != null ? (byte[])encoded.Clone() : BlankPng(Math.Max(1, texWidth), Math.Max(1, texHeight));
         }
 
         public byte[] EncodeToJPG()
-        {
-            return EncodeToPNG();
-        }
-
-        public byte[] EncodeToJPG(int quality)
         {
             return EncodeToPNG();
         }

@@ -11,8 +11,6 @@ namespace UnityEngine
     {
         internal bool startSent;
 
-        public bool useGUILayout { get; set; } = true;
-
         internal override void OnAwake() { Messages.Call(this, "Awake"); }
         internal override void OnEnableMessage() { Messages.Call(this, "OnEnable"); }
         internal override void OnDisableMessage()
@@ -21,39 +19,27 @@ namespace UnityEngine
             if (!gameObject.activeInHierarchy || isDestroyed) CoroutineRunner.StopAll(this);
         }
 
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- coroutines -------------------------------------------------------------------------
 
         public Coroutine StartCoroutine(IEnumerator routine) { return CoroutineRunner.Start(this, routine, null); }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Messages.Find(GetType(), methodName, value == null ? 0 : 1) ?? Messages.Find(GetType(), methodName, 1);
+            MethodInfo m = Messages.Find(GetType(), methodName, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
+            var routine = (IEnumerator)m.Invoke(this, null);
             return CoroutineRunner.Start(this, routine, methodName);
         }
 
         public void StopCoroutine(string methodName) { CoroutineRunner.Stop(this, c => c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { CoroutineRunner.Stop(this, c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { CoroutineRunner.Stop(this, c => c == routine); }
-        public void StopAllCoroutines() { CoroutineRunner.StopAll(this); }
 
         // ---- Invoke -----------------------------------------------------------------------------
 
-        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
     }
 
     // Finds and calls script messages: the most derived declaration of a name, public or not.

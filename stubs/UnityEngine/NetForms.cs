@@ -1,4 +1,4 @@
-// Stand-in for Unity's WWWForm (UnityEngine) and multipart form sections (UnityEngine.Networking): bodies built as multipart/form-data.
+// Stand-in for Unity's WWWForm (UnityEngine) and multipart form section interface (UnityEngine.Networking): bodies built as multipart/form-data.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,37 +14,14 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value)
         {
-            AddField(fieldName, value, Encoding.UTF8);
+            sections.Add(new NetFormSection(fieldName, Encoding.UTF8.GetBytes(value ?? ""), null, "text/plain; charset=utf-8"));
         }
 
-        public void AddField(string fieldName, string value, Encoding e)
-        {
-            sections.Add(new NetFormSection(fieldName, (e ?? Encoding.UTF8).GetBytes(value ?? ""), null, "text/plain; charset=utf-8"));
-        }
-
-        public void AddField(string fieldName, int i)
-        {
-            AddField(fieldName, i.ToString());
-        }
-
+        // Unity names the file after the field ("file.dat" when the field has no name).
         public void AddBinaryData(string fieldName, byte[] contents)
         {
-            AddBinaryData(fieldName, contents, null, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName)
-        {
-            AddBinaryData(fieldName, contents, fileName, null);
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            // Unity names an unnamed file after the field ("file.dat" when both are missing).
-            if (string.IsNullOrEmpty(fileName))
-            {
-                fileName = string.IsNullOrEmpty(fieldName) ? "file.dat" : fieldName + ".dat";
-            }
-            sections.Add(new NetFormSection(fieldName, contents ?? new byte[0], fileName, mimeType ?? "application/octet-stream"));
+            string fileName = string.IsNullOrEmpty(fieldName) ? "file.dat" : fieldName + ".dat";
+            sections.Add(new NetFormSection(fieldName, contents ?? new byte[0], fileName, "application/octet-stream"));
         }
 
         public Dictionary<string, string> headers
@@ -71,70 +48,7 @@ namespace UnityEngine.Networking
         string contentType { get; }
     }
 
-    public class MultipartFormDataSection : IMultipartFormSection
-    {
-        readonly string name;
-        readonly byte[] bytes;
-        readonly string type;
-
-        public MultipartFormDataSection(string name, byte[] data, string contentType)
-        {
-            if (data == null || data.Length == 0)
-            {
-                throw new ArgumentException("Cannot create a multipart form data section without providing any data.");
-            }
-            this.name = name;
-            bytes = data;
-            type = contentType;
-        }
-
-        public MultipartFormDataSection(string name, byte[] data) : this(name, data, null) { }
-        public MultipartFormDataSection(byte[] data) : this(null, data) { }
-        public MultipartFormDataSection(string name, string data, Encoding encoding, string contentType)
-            : this(name, (encoding ?? Encoding.UTF8).GetBytes(data ?? ""), contentType) { }
-        public MultipartFormDataSection(string name, string data, string contentType) : this(name, data, Encoding.UTF8, contentType) { }
-        public MultipartFormDataSection(string name, string data) : this(name, data, "text/plain; encoding=utf-8") { }
-        public MultipartFormDataSection(string data) : this(null, data) { }
-
-        public string sectionName { get { return name; } }
-        public byte[] sectionData { get { return bytes; } }
-        public string fileName { get { return null; } }
-        public string contentType { get { return type; } }
-    }
-
-    public class MultipartFormFileSection : IMultipartFormSection
-    {
-        readonly string name;
-        readonly byte[] bytes;
-        readonly string file;
-        readonly string type;
-
-        public MultipartFormFileSection(string name, byte[] data, string fileName, string contentType)
-        {
-            if (data == null || data.Length == 0)
-            {
-                throw new ArgumentException("Cannot create a multipart form file section without providing any data.");
-            }
-            this.name = string.IsNullOrEmpty(name) ? "file" : name;
-            bytes = data;
-            file = string.IsNullOrEmpty(fileName) ? "file.dat" : fileName;
-            type = string.IsNullOrEmpty(contentType) ? "application/octet-stream" : contentType;
-        }
-
-        public MultipartFormFileSection(byte[] data) : this(null, data, null, null) { }
-        public MultipartFormFileSection(string fileName, byte[] data) : this(null, data, fileName, null) { }
-        public MultipartFormFileSection(string name, string data, Encoding dataEncoding, string fileName)
-            : this(name, (dataEncoding ?? Encoding.UTF8).GetBytes(data ?? ""), fileName, "text/plain; charset=" + (dataEncoding ?? Encoding.UTF8).WebName) { }
-        public MultipartFormFileSection(string data, Encoding dataEncoding, string fileName) : this(null, data, dataEncoding, fileName) { }
-        public MultipartFormFileSection(string data, string fileName) : this(data, null, fileName) { }
-
-        public string sectionName { get { return name; } }
-        public byte[] sectionData { get { return bytes; } }
-        public string fileName { get { return file; } }
-        public string contentType { get { return type; } }
-    }
-
-    // A WWWForm field: unlike the public sections it may be empty.
+    // A WWWForm field (it may be empty).
     internal sealed class NetFormSection : IMultipartFormSection
     {
         public NetFormSection(string name, byte[] data, string file, string type)

@@ -1,7 +1,6 @@
 // Stand-in for the transfer engine behind Unity's WWW and UnityWebRequest (UnityEngine.Networking):
 // real HTTP through one shared HttpClient on a worker task, file reads for file:// URLs and plain paths.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Threading;
@@ -16,41 +15,28 @@ namespace UnityEngine.Networking
             Timeout = Timeout.InfiniteTimeSpan
         };
 
-        readonly CancellationTokenSource cancel = new CancellationTokenSource();
         volatile bool done;
-        volatile bool aborted;
         long received;
         long expected = -1;
-        float uploadProgress;
 
         public string url;
         public string method = "GET";
         public byte[] body;
         public string contentType;
-        public readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
-        public int timeoutSeconds;
         // Error texts for a failed HTTP status: WWW writes "404 Not Found", UnityWebRequest "HTTP/1.1 404 Not Found".
         public bool statusLinePrefix;
 
         // Results, written by the worker before done flips.
         public byte[] data;
         public string error;
-        public long responseCode;
-        public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
-        public bool isNetworkError;
-        public bool isHttpError;
         // Set for file URLs and plain paths: the local file read.
         public string localPath;
-        // Called from the worker: download progress while the body streams, the body just before isDone
-        // flips, then once when the transfer has ended.
-        public Action<float> onProgress;
+        // Called from the worker: the body just before isDone flips, then once when the transfer has ended.
         public Action<byte[]> onData;
         public Action onDone;
 
         public bool started { get; private set; }
         public bool isDone { get { return done; } }
-        public long downloadedBytes { get { return Interlocked.Read(ref received); } }
-        public float uploadedProgress { get { return done ? 1f : Volatile.Read(ref uploadProgress); } }
 
         public float downloadProgress
         {
@@ -74,25 +60,10 @@ namespace UnityEngine.Networking
             started = true;
             if (string.IsNullOrEmpty(url))
             {
-                Finish(null, "URL is empty", 0, true);
+                Finish(null, "URL is empty");
                 return;
             }
-            if (timeoutSeconds > 0)
-            {
-                cancel.CancelAfter(TimeSpan.FromSeconds(timeoutSeconds));
-            }
             Task.Run(Run);
-        }
-
-        public void Abort()
-        {
-            aborted = true;
-            cancel.Cancel();
-            if (!started)
-            {
-                started = true;
-                Finish(null, "Request aborted", 0, true);
-            }
         }
 
         // Turns "file:///a/b", "file:////a/b" and plain paths into a local path; null for other schemes.
@@ -129,7 +100,7 @@ namespace UnityEngine.Networking
             }
             if (!url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) && !url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                Finish(null, "Unsupported URL scheme: " + url, 0, true);
+                Finish(null, "Unsupported URL scheme: " + url);
                 return;
             }
             try
@@ -144,43 +115,19 @@ namespace UnityEngine.Networking
                             request.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
                         }
                     }
-                    foreach (var pair in requestHeaders)
+                    using (HttpResponseMessage response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead))
                     {
-                        if (!request.Headers.TryAddWithoutValidation(pair.Key, pair.Value) && request.Content != null)
-                        {
-                            request.Content.Headers.Remove(pair.Key);
-                            request.Content.Headers.TryAddWithoutValidation(pair.Key, pair.Value);
-                        }
-                    }
-                    using (HttpResponseMessage response = await client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, cancel.Token))
-                    {
-                        Volatile.Write(ref uploadProgress, 1f);
-                        var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                        foreach (var h in response.Headers)
-                        {
-                            headers[h.Key] = string.Join(", ", h.Value);
-                        }
-                        foreach (var h in response.Content.Headers)
-                        {
-                            headers[h.Key] = string.Join(", ", h.Value);
-                        }
-                        headers["STATUS"] = string.Format("HTTP/{0} {1} {2}", response.Version, (int)response.StatusCode, response.ReasonPhrase);
-                        responseHeaders = headers;
                         Interlocked.Exchange(ref expected, response.Content.Headers.ContentLength ?? -1);
 
                         var buffer = new MemoryStream();
-                        using (Stream stream = await response.Content.ReadAsStreamAsync(cancel.Token))
+                        using (Stream stream = await response.Content.ReadAsStreamAsync())
                         {
                             var chunk = new byte[16384];
                             int n;
-                            while ((n = await stream.ReadAsync(chunk, 0, chunk.Length, cancel.Token)) > 0)
+                            while ((n = await stream.ReadAsync(chunk, 0, chunk.Length)) > 0)
                             {
                                 buffer.Write(chunk, 0, n);
                                 Interlocked.Add(ref received, n);
-                                if (onProgress != null)
-                                {
-                                    onProgress(downloadProgress);
-                                }
                             }
                         }
 
@@ -189,20 +136,15 @@ namespace UnityEngine.Networking
                         if (code < 200 || code > 299)
                         {
                             failure = string.Format("{0}{1} {2}", statusLinePrefix ? "HTTP/1.1 " : "", code, response.ReasonPhrase);
-                            isHttpError = code >= 400;
                         }
-                        Finish(buffer.ToArray(), failure, code, false);
+                        Finish(buffer.ToArray(), failure);
                     }
                 }
-            }
-            catch (OperationCanceledException)
-            {
-                Finish(null, aborted ? "Request aborted" : "Request timeout", 0, true);
             }
             catch (Exception e)
             {
                 string message = e.InnerException != null ? e.InnerException.Message : e.Message;
-                Finish(null, message, 0, true);
+                Finish(null, message);
             }
         }
 
@@ -213,32 +155,29 @@ namespace UnityEngine.Networking
                 if (Directory.Exists(localPath))
                 {
                     // A folder (the stand-in's asset bundle form): no bytes, read through WWW.assetBundle.
-                    Finish(new byte[0], null, 200, false);
+                    Finish(new byte[0], null);
                     return;
                 }
                 if (!File.Exists(localPath))
                 {
-                    Finish(null, "Couldn't open file " + localPath, 0, true);
+                    Finish(null, "Couldn't open file " + localPath);
                     return;
                 }
                 byte[] bytes = File.ReadAllBytes(localPath);
                 Interlocked.Exchange(ref expected, bytes.Length);
                 Interlocked.Exchange(ref received, bytes.Length);
-                Finish(bytes, null, 200, false);
+                Finish(bytes, null);
             }
             catch (Exception e)
             {
-                Finish(null, e.Message, 0, true);
+                Finish(null, e.Message);
             }
         }
 
-        void Finish(byte[] result, string failure, long code, bool networkError)
+        void Finish(byte[] result, string failure)
         {
             data = result;
             error = failure;
-            responseCode = code;
-            isNetworkError = networkError;
-            Volatile.Write(ref uploadProgress, 1f);
             if (onData != null)
             {
                 onData(result);

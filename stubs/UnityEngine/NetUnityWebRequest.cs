@@ -8,19 +8,16 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
-    public class DownloadHandler : IDisposable
+    public class DownloadHandler
     {
         byte[] received;
-        bool complete;
 
         internal DownloadHandler()
         {
         }
 
-        public bool isDone { get { return complete; } }
         public byte[] data { get { return GetData(); } }
         public string text { get { return GetText(); } }
 
@@ -44,12 +41,6 @@ namespace UnityEngine.Networking
         internal virtual void Receive(byte[] body)
         {
             received = body ?? new byte[0];
-            complete = true;
-        }
-
-        public virtual void Dispose()
-        {
-            received = null;
         }
     }
 
@@ -58,11 +49,6 @@ namespace UnityEngine.Networking
         public DownloadHandlerBuffer()
         {
         }
-
-        public static string GetContent(UnityWebRequest www)
-        {
-            return www.downloadHandler != null ? www.downloadHandler.text : null;
-        }
     }
 
     public sealed class DownloadHandlerTexture : DownloadHandler
@@ -70,11 +56,6 @@ namespace UnityEngine.Networking
         Texture2D tex;
 
         public DownloadHandlerTexture()
-            : this(true)
-        {
-        }
-
-        public DownloadHandlerTexture(bool readable)
         {
         }
 
@@ -91,21 +72,6 @@ namespace UnityEngine.Networking
                 return tex;
             }
         }
-
-        protected override string GetText()
-        {
-            throw new NotSupportedException("Raw text access is not supported for texture download handlers");
-        }
-
-        public static Texture2D GetContent(UnityWebRequest www)
-        {
-            var handler = www.downloadHandler as DownloadHandlerTexture;
-            if (handler == null)
-            {
-                throw new InvalidOperationException("The UnityWebRequest has no DownloadHandlerTexture.");
-            }
-            return handler.texture;
-        }
     }
 
     public static class UnityWebRequestTexture
@@ -114,32 +80,15 @@ namespace UnityEngine.Networking
         {
             return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET) { downloadHandler = new DownloadHandlerTexture() };
         }
-
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable)
-        {
-            return GetTexture(uri);
-        }
     }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbHEAD = "HEAD";
-        public const string kHttpVerbDELETE = "DELETE";
 
         readonly NetTransfer transfer = new NetTransfer { statusLinePrefix = true };
         UnityWebRequestAsyncOperation operation;
-
-        public UnityWebRequest()
-        {
-        }
-
-        public UnityWebRequest(string url)
-        {
-            this.url = url;
-        }
 
         public UnityWebRequest(string url, string method)
         {
@@ -157,64 +106,12 @@ namespace UnityEngine.Networking
         public string url { get { return transfer.url; } set { transfer.url = value; } }
         public string method { get { return transfer.method; } set { transfer.method = (value ?? kHttpVerbGET).ToUpperInvariant(); } }
         public DownloadHandler downloadHandler { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
-        public int redirectLimit { get; set; } = 32;
-
-        // Seconds; 0 waits without limit.
-        public int timeout { get { return transfer.timeoutSeconds; } set { transfer.timeoutSeconds = Math.Max(0, value); } }
 
         public bool isDone { get { return transfer.isDone; } }
 
-        public bool isModifiable { get { return !transfer.started; } }
-        public bool isNetworkError { get { return isDone && transfer.isNetworkError; } }
-        public bool isHttpError { get { return isDone && transfer.isHttpError; } }
-
         // Null on success; "HTTP/1.1 404 Not Found" for an HTTP failure, else the transfer's failure text.
         public string error { get { return isDone ? transfer.error : null; } }
-        public long responseCode { get { return isDone ? transfer.responseCode : (transfer.started ? -1 : 0); } }
         public float downloadProgress { get { return transfer.started ? transfer.downloadProgress : -1f; } }
-        public float uploadProgress { get { return transfer.started ? transfer.uploadedProgress : -1f; } }
-        public ulong downloadedBytes { get { return (ulong)transfer.downloadedBytes; } }
-        public ulong uploadedBytes { get { return transfer.uploadedProgress >= 1f && transfer.body != null ? (ulong)transfer.body.Length : 0UL; } }
-
-        public void SetRequestHeader(string name, string value)
-        {
-            if (transfer.started)
-            {
-                throw new InvalidOperationException("UnityWebRequest has already been sent and its request headers cannot be altered");
-            }
-            if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase))
-            {
-                transfer.contentType = value;
-            }
-            else
-            {
-                transfer.requestHeaders[name] = value;
-            }
-        }
-
-        public string GetRequestHeader(string name)
-        {
-            if (string.Equals(name, "Content-Type", StringComparison.OrdinalIgnoreCase))
-            {
-                return transfer.contentType;
-            }
-            string v;
-            return transfer.requestHeaders.TryGetValue(name, out v) ? v : null;
-        }
-
-        public string GetResponseHeader(string name)
-        {
-            string v;
-            return isDone && transfer.responseHeaders.TryGetValue(name, out v) ? v : null;
-        }
-
-        public Dictionary<string, string> GetResponseHeaders()
-        {
-            return isDone ? new Dictionary<string, string>(transfer.responseHeaders) : null;
-        }
 
         // Starts the transfer (once); the operation completes when it ends.
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -223,9 +120,8 @@ namespace UnityEngine.Networking
             {
                 throw new InvalidOperationException("UnityWebRequest has already been sent; don't send it again.");
             }
-            operation = new UnityWebRequestAsyncOperation { webRequest = this };
+            operation = new UnityWebRequestAsyncOperation();
             UnityWebRequestAsyncOperation op = operation;
-            transfer.onProgress = p => op.progress = p;
             transfer.onData = body =>
             {
                 if (downloadHandler != null)
@@ -241,23 +137,6 @@ namespace UnityEngine.Networking
         public AsyncOperation Send()
         {
             return SendWebRequest();
-        }
-
-        public void Abort()
-        {
-            transfer.Abort();
-        }
-
-        public void Dispose()
-        {
-            if (!transfer.isDone)
-            {
-                transfer.Abort();
-            }
-            if (disposeDownloadHandlerOnDispose && downloadHandler != null)
-            {
-                downloadHandler.Dispose();
-            }
         }
 
         internal void SetBody(byte[] body, string contentType)
@@ -276,25 +155,6 @@ namespace UnityEngine.Networking
             return UnityWebRequestTexture.GetTexture(uri);
         }
 
-        public static UnityWebRequest Head(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbHEAD);
-        }
-
-        public static UnityWebRequest Delete(string uri)
-        {
-            return new UnityWebRequest(uri, kHttpVerbDELETE);
-        }
-
-        // The string is form-URL-encoded, as Unity does.
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer());
-            string encoded = string.IsNullOrEmpty(postData) ? "" : WWW.EscapeURL(postData);
-            request.SetBody(Encoding.UTF8.GetBytes(encoded), "application/x-www-form-urlencoded");
-            return request;
-        }
-
         public static UnityWebRequest Post(string uri, WWWForm formData)
         {
             var request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer());
@@ -310,16 +170,6 @@ namespace UnityEngine.Networking
             var request = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer());
             request.SetBody(NetMultipart.Build(multipartFormSections, boundary), "multipart/form-data; boundary=" + boundary);
             return request;
-        }
-
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var form = new WWWForm();
-            foreach (var pair in formFields)
-            {
-                form.AddField(pair.Key, pair.Value);
-            }
-            return Post(uri, form);
         }
     }
 }

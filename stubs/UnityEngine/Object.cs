@@ -27,8 +27,6 @@ namespace UnityEngine
             }
         }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && isDestroyed; }
@@ -50,30 +48,17 @@ namespace UnityEngine
 
         // ---- Instantiate -------------------------------------------------------------------------
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            Object o = Clone(original, null, false);
+            Object o = Clone(original, parent);
             Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
             if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
+            return (T)o;
         }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            Object o = Clone(original, parent, false);
-            Transform t = (o as GameObject)?.transform ?? (o as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
-        }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
-        static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        static Object Clone(Object original, Transform parent)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject sourceGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -91,7 +76,7 @@ namespace UnityEngine
             foreach (var pair in map.ToList())
                 if (pair.Key is Component src)
                     CopyFields(src, pair.Value, map, true);
-            if (parent != null) clone.transform.SetParent(parent, worldPositionStays);
+            if (parent != null) clone.transform.SetParent(parent, false);
             GameObject.Activate(clone);
             return map[original];
         }
@@ -100,8 +85,6 @@ namespace UnityEngine
         {
             var go = new GameObject(source.name, false);
             go.activeSelfField = source.activeSelf;
-            go.tag = source.tag;
-            go.layer = source.layer;
             map[source] = go;
             if (source.transform.GetType() != typeof(Transform)) go.AttachComponent(source.transform.GetType(), false);
             Transform st = source.transform, ct = go.transform;
@@ -190,17 +173,13 @@ namespace UnityEngine
 
         // ---- Destroy -----------------------------------------------------------------------------
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
             if (!obj) return;
-            EngineLoop.ScheduleDestroy(obj, t);
+            EngineLoop.ScheduleDestroy(obj);
         }
 
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        public static void DestroyImmediate(Object obj)
         {
             if (!obj) return;
             obj.DestroyNow();
@@ -216,21 +195,16 @@ namespace UnityEngine
 
         // ---- Find --------------------------------------------------------------------------------
 
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-        public static Object[] FindObjectsOfType(Type type)
+        public static Object FindObjectOfType(Type type)
         {
-            var found = new List<Object>();
             foreach (GameObject go in EngineLoop.SceneObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) found.Add(go);
+                if (type.IsInstanceOfType(go)) return go;
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c)) found.Add(c);
+                    if (type.IsInstanceOfType(c)) return c;
             }
-            return found.ToArray();
+            return null;
         }
     }
 }

@@ -49,46 +49,17 @@ namespace UnityEngine
                 return Values.TryGetValue(key, out e) && e.ValueKind == kind;
         }
 
-        public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
-        {
-            return TryGet(key, JsonValueKind.Number, out JsonElement e) && e.TryGetInt32(out int v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            return TryGet(key, JsonValueKind.Number, out JsonElement e) ? e.GetSingle() : defaultValue;
-        }
-
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue)
         {
             return TryGet(key, JsonValueKind.String, out JsonElement e) ? e.GetString() : defaultValue;
-        }
-
-        public static bool HasKey(string key)
-        {
-            lock (sync) return Values.ContainsKey(key);
         }
 
         public static void DeleteKey(string key)
         {
             lock (sync)
                 if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            lock (sync)
-            {
-                Values.Clear();
-                Save();
-            }
         }
 
         public static void Save()

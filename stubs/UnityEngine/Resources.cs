@@ -1,5 +1,4 @@
 // Stand-in for Unity's Resources and TextAsset (UnityEngine): assets read from "<project root>/Assets/Resources/<path>.<any extension>".
-using System;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -10,8 +9,6 @@ namespace UnityEngine
     {
         byte[] data;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
 
         public byte[] bytes { get { return data; } }
@@ -23,15 +20,10 @@ namespace UnityEngine
     {
         public static string RootPath { get { return Path.Combine(Application.projectRootPath, "Assets", "Resources"); } }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-
-        public static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
             string file = FindFile(path);
-            if (file == null) return null;
-            Object asset = AssetFiles.Load(file, systemTypeInstance);
-            return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+            return file == null ? null : AssetFiles.Load(file);
         }
 
         static string FindFile(string path)
@@ -47,7 +39,5 @@ namespace UnityEngine
 
         // Each Load reads the file afresh and nothing is cached, so there is nothing to release.
         public static void UnloadAsset(Object assetToUnload) { }
-
-        public static AsyncOperation UnloadUnusedAssets() { return AsyncOperation.Done(); }
     }
 }

@@ -15,9 +15,6 @@ namespace UnityEngine.SceneManagement
 
         public int handle { get { return h; } }
         public string name { get { return SceneManager.Info(handle)?.name; } }
-        public int buildIndex { get { return SceneManager.Info(handle)?.buildIndex ?? -1; } }
-        public bool isLoaded { get { return SceneManager.Info(handle) != null; } }
-        public bool IsValid() { return SceneManager.Info(handle) != null; }
 
         public GameObject[] GetRootGameObjects()
         {
@@ -27,8 +24,6 @@ namespace UnityEngine.SceneManagement
 
         public override bool Equals(object other) { return other is Scene s && s.handle == handle; }
         public override int GetHashCode() { return handle; }
-        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
     }
 
     public static class SceneManager
@@ -37,7 +32,6 @@ namespace UnityEngine.SceneManagement
         {
             public int handle;
             public string name;
-            public int buildIndex;
         }
 
         static readonly List<SceneInfo> scenes = new List<SceneInfo>();
@@ -51,7 +45,7 @@ namespace UnityEngine.SceneManagement
         internal static void ResetScenes()
         {
             scenes.Clear();
-            active = new SceneInfo { handle = ++nextHandle, name = "Main", buildIndex = 0 };
+            active = new SceneInfo { handle = ++nextHandle, name = "Main" };
             scenes.Add(active);
         }
 
@@ -59,24 +53,19 @@ namespace UnityEngine.SceneManagement
         internal static SceneInfo Info(int handle) { return scenes.FirstOrDefault(s => s.handle == handle); }
 
         public static int sceneCount { get { return scenes.Count; } }
-        public static Scene GetActiveScene() { return new Scene(active.handle); }
         public static Scene GetSceneAt(int index) { return new Scene(scenes[index].handle); }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int buildIndex) { LoadScene("Scene" + buildIndex, LoadSceneMode.Single, buildIndex); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode, scenes.Count); }
-
         // As in Unity, the load happens at the start of the next frame.
-        static void LoadScene(string sceneName, LoadSceneMode mode, int buildIndex)
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            EngineLoop.Post(() => LoadNow(sceneName, mode, buildIndex));
+            EngineLoop.Post(() => LoadNow(sceneName, mode));
         }
 
-        static void LoadNow(string sceneName, LoadSceneMode mode, int buildIndex)
+        static void LoadNow(string sceneName, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
                 foreach (SceneInfo s in scenes.ToList()) Unload(s);
-            var info = new SceneInfo { handle = ++nextHandle, name = sceneName, buildIndex = buildIndex };
+            var info = new SceneInfo { handle = ++nextHandle, name = sceneName };
             scenes.Add(info);
             Scene scene = new Scene(info.handle);
             if (mode == LoadSceneMode.Single)
@@ -88,24 +77,9 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            var op = new AsyncOperation();
-            EngineLoop.Post(() => { LoadNow(sceneName, mode, scenes.Count); op.Complete(); });
-            return op;
-        }
-
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
             SceneInfo info = scenes.FirstOrDefault(s => s.name == sceneName);
-            return info == null ? null : UnloadAsync(info);
-        }
-
-        public static AsyncOperation UnloadSceneAsync(Scene scene)
-        {
-            SceneInfo info = Info(scene.handle);
             return info == null ? null : UnloadAsync(info);
         }
 

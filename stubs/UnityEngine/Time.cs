@@ -6,13 +6,10 @@ namespace UnityEngine
         static float levelLoadTime;
 
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float realtimeSinceStartup { get { return (float)EngineLoop.clock.Elapsed.TotalSeconds; } }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 
@@ -20,7 +17,7 @@ namespace UnityEngine
 
         internal static void ResetAll()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = levelLoadTime = 0f;
+            deltaTime = time = unscaledTime = levelLoadTime = 0f;
             frameCount = 0;
             timeScale = 1f;
         }

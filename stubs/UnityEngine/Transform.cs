@@ -1,12 +1,11 @@
 // Stand-in for Unity's Transform (UnityEngine): the parent/child hierarchy, sibling order, path Find and position/rotation/scale as plain state.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform parentField;
         internal readonly List<Transform> children = new List<Transform>();
@@ -18,7 +17,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentField; }
-            set { SetParent(value); }
         }
 
         public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
@@ -73,28 +71,12 @@ namespace UnityEngine
             parentField = null;
         }
 
-        public int GetSiblingIndex() { return parentField != null ? parentField.children.IndexOf(this) : 0; }
-
         public void SetSiblingIndex(int index)
         {
             if (parentField == null) return;
             List<Transform> list = parentField.children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToList()) c.SetParent(null);
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
-            return false;
         }
 
         // Finds a child by name or "a/b" path, inactive ones included, as Unity does.
@@ -125,8 +107,6 @@ namespace UnityEngine
                     yield return d;
         }
 
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-
         // ---- world space ------------------------------------------------------------------------
 
         public Vector3 position
@@ -143,9 +123,6 @@ namespace UnityEngine
 
         public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -159,8 +136,6 @@ namespace UnityEngine
 
     public class UnityException : Exception
     {
-        public UnityException() { }
         public UnityException(string message) : base(message) { }
-        public UnityException(string message, Exception inner) : base(message, inner) { }
     }
 }

@@ -16,14 +16,10 @@ namespace agora_gaming_rtc
 
     public enum USER_OFFLINE_REASON
     {
-        QUIT = 0,
-        DROPPED = 1
     }
 
     public struct RtcStats
     {
-        public uint duration;
-        public uint users;
     }
 
     public struct AudioVolumeInfo
@@ -64,12 +60,8 @@ namespace agora_gaming_rtc
         private readonly Queue<Action> pending = new Queue<Action>();
         private readonly Stopwatch clock = Stopwatch.StartNew();
 
-        private CHANNEL_PROFILE profile;
         private string channelName;
-        private string channelKey;
-        private uint localUid;
         private long joinedAt;
-        private bool localMuted;
         private bool audioEnabled = true;
         private readonly HashSet<uint> mutedRemotes = new HashSet<uint>();
         // remote users in the channel (uid -> volume 0..255) and those who muted their own stream
@@ -77,9 +69,6 @@ namespace agora_gaming_rtc
         private readonly HashSet<uint> remotesMuting = new HashSet<uint>();
         private int indicationInterval;
         private long lastIndication;
-        private bool defaultRouteToSpeaker;
-        private bool speakerphone;
-        private int recordingVolume = 100;
         private int playbackVolume = 100;
 
         private IRtcEngineForGaming(string appId)
@@ -124,7 +113,6 @@ namespace agora_gaming_rtc
         {
             if (channelName != null)
                 return -ERR_REFUSED;
-            this.profile = profile;
             return 0;
         }
 
@@ -144,12 +132,10 @@ namespace agora_gaming_rtc
                 return -ERR_REFUSED;
 
             this.channelName = channelName;
-            this.channelKey = channelKey;
-            localUid = uid != 0 ? uid : (uint)new Random().Next(1, int.MaxValue);
             joinedAt = clock.ElapsedMilliseconds;
             lastIndication = joinedAt;
             string joined = channelName;
-            uint joinedUid = localUid;
+            uint joinedUid = uid != 0 ? uid : (uint)new Random().Next(1, int.MaxValue);
             pending.Enqueue(() =>
             {
                 JoinChannelSuccessHandler handler = OnJoinChannelSuccess;
@@ -163,23 +149,18 @@ namespace agora_gaming_rtc
         {
             if (channelName == null)
                 return -ERR_NOT_IN_CHANNEL;
-            this.channelKey = channelKey;
             return 0;
         }
 
         /// <summary>
-        /// OnLeaveChannel follows from the next Poll, with the time spent in the channel.
+        /// OnLeaveChannel follows from the next Poll.
         /// </summary>
         public int LeaveChannel()
         {
             if (channelName == null)
                 return 0;
             RtcStats stats = new RtcStats();
-            stats.duration = (uint)((clock.ElapsedMilliseconds - joinedAt) / 1000);
-            stats.users = 1 + (uint)remotes.Count;
             channelName = null;
-            channelKey = null;
-            localUid = 0;
             mutedRemotes.Clear();
             remotes.Clear();
             remotesMuting.Clear();
@@ -194,7 +175,6 @@ namespace agora_gaming_rtc
 
         public int MuteLocalAudioStream(bool mute)
         {
-            localMuted = mute;
             return 0;
         }
 
@@ -231,13 +211,11 @@ namespace agora_gaming_rtc
 
         public int SetDefaultAudioRouteToSpeakerphone(bool defaultToSpeaker)
         {
-            defaultRouteToSpeaker = defaultToSpeaker;
             return 0;
         }
 
         public int SetEnableSpeakerphone(bool enabled)
         {
-            speakerphone = enabled;
             return 0;
         }
 
@@ -248,7 +226,6 @@ namespace agora_gaming_rtc
         {
             if (volume < 0 || volume > 400)
                 return -ERR_INVALID_ARGUMENT;
-            recordingVolume = volume;
             return 0;
         }
 

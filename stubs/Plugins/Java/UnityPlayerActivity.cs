@@ -25,7 +25,6 @@ namespace com.unity3d.player
         private string weChatAppId;
         private string qqAppId;
         private string qqOpenId;
-        private string qqAccessToken;
 
         public bool InitWeChat(string appId)
         {
@@ -64,8 +63,7 @@ namespace com.unity3d.player
                 return;
             }
             qqOpenId = RandomToken(32);
-            qqAccessToken = RandomToken(32);
-            string json = "{\"ret\":0,\"openid\":\"" + qqOpenId + "\",\"access_token\":\"" + qqAccessToken
+            string json = "{\"ret\":0,\"openid\":\"" + qqOpenId + "\",\"access_token\":\"" + RandomToken(32)
                 + "\",\"expires_in\":7776000}";
             UnityPlayer.UnitySendMessage(LoginReceiver, "QQComplete", json);
         }
@@ -73,7 +71,6 @@ namespace com.unity3d.player
         public void QQLogOut()
         {
             qqOpenId = null;
-            qqAccessToken = null;
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace SA.Android
             EngineLoop.Post(() =>
             {
                 AndroidImagePickResult result = DeviceImages.AnswerWithError
-                    ? new AndroidImagePickResult(new Error(1, DeviceImages.ErrorMessage))
+                    ? new AndroidImagePickResult(new Error())
                     : new AndroidImagePickResult(DeviceImages.Placeholder());
                 Action<AndroidImagePickResult> handler = OnImagePicked;
                 if (handler != null)

@@ -4,19 +4,6 @@ namespace SA.Common.Models
 {
     public class Error
     {
-        public Error(int code, string message)
-        {
-            Code = code;
-            Message = message;
-        }
-
-        public int Code { get; private set; }
-        public string Message { get; private set; }
-
-        public override string ToString()
-        {
-            return Code + ": " + Message;
-        }
     }
 
     public class Result

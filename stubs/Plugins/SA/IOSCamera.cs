@@ -39,7 +39,7 @@ namespace SA.IOS
             EngineLoop.Post(() =>
             {
                 IOSImagePickResult result = DeviceImages.AnswerWithError
-                    ? new IOSImagePickResult(new Error(1, DeviceImages.ErrorMessage))
+                    ? new IOSImagePickResult(new Error())
                     : new IOSImagePickResult(DeviceImages.Placeholder());
                 Action<IOSImagePickResult> handler = OnImagePicked;
                 if (handler != null)

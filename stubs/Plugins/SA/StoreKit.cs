@@ -44,7 +44,7 @@ namespace SA.IOSNative.StoreKit
             {
                 Action<Result> handler = OnStoreKitInitComplete;
                 if (handler != null)
-                    handler(new Result(new Error(1, "Store not loaded: no store")));
+                    handler(new Result(new Error()));
             });
         }
 
@@ -54,7 +54,7 @@ namespace SA.IOSNative.StoreKit
             EngineLoop.Post(() =>
             {
                 PurchaseResult result = new PurchaseResult(productIdentifier, PurchaseState.Failed,
-                    new Error(2, "Payment not made: no store"));
+                    new Error());
                 Action<PurchaseResult> handler = OnTransactionComplete;
                 if (handler != null)
                     handler(result);
