@@ -38,7 +38,11 @@ public static class CloudStub
     {
         var body = new MemoryStream();
         ctx.Request.InputStream.CopyTo(body);
-        Dictionary<string, byte[]> fields = ParseForm(ctx.Request.ContentType, body.ToArray());
+        var fields = new Dictionary<string, byte[]>();
+        foreach (KeyValuePair<string, byte[]> field in HttpStub.ParseForm(ctx.Request.ContentType, body.ToArray()))
+        {
+            fields[field.Key] = field.Value;
+        }
         byte[] key, token, file;
         if (!fields.TryGetValue("key", out key) || !fields.TryGetValue("token", out token) || !fields.TryGetValue("file", out file))
         {
@@ -103,34 +107,5 @@ public static class CloudStub
     {
         ctx.Response.ContentType = "application/json";
         HttpStub.Reply(ctx, status, JsonSerializer.SerializeToUtf8Bytes(json));
-    }
-
-    /// <summary>
-    /// The parts of a multipart/form-data body by name (bytes kept as sent).
-    /// </summary>
-    static Dictionary<string, byte[]> ParseForm(string contentType, byte[] body)
-    {
-        var fields = new Dictionary<string, byte[]>();
-        int at = contentType == null ? -1 : contentType.IndexOf("boundary=");
-        if (at < 0)
-        {
-            return fields;
-        }
-        // Latin-1 maps each byte to one char, so offsets in the text are offsets in the body.
-        string text = Encoding.Latin1.GetString(body);
-        string boundary = "--" + contentType.Substring(at + 9).Trim('"');
-        foreach (string part in text.Split(boundary))
-        {
-            int head = part.IndexOf("\r\n\r\n");
-            int name = part.IndexOf("name=\"");
-            if (head < 0 || name < 0 || name > head)
-            {
-                continue;
-            }
-            string field = part.Substring(name + 6, part.IndexOf('"', name + 6) - name - 6);
-            string value = part.Substring(head + 4, part.Length - head - 6);
-            fields[field] = Encoding.Latin1.GetBytes(value);
-        }
-        return fields;
     }
 }

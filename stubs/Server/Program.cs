@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -99,6 +100,37 @@ public class HttpStub
             Console.WriteLine("HTTP error: {0}", e.Message);
             try { Reply(ctx, 500, new byte[0]); } catch (Exception) { }
         }
+    }
+
+    /// <summary>
+    /// The parts of a multipart/form-data body, in order, by name (bytes kept as sent); a body
+    /// without a boundary has none.
+    /// </summary>
+    public static List<KeyValuePair<string, byte[]>> ParseForm(string contentType, byte[] body)
+    {
+        var fields = new List<KeyValuePair<string, byte[]>>();
+        int at = contentType == null ? -1 : contentType.IndexOf("boundary=");
+        if (at < 0)
+        {
+            return fields;
+        }
+        // Latin-1 maps each byte to one char, so offsets in the text are offsets in the body.
+        string text = Encoding.Latin1.GetString(body);
+        string boundary = "--" + contentType.Substring(at + 9).Split(';')[0].Trim('"');
+        foreach (string part in text.Split(boundary))
+        {
+            int head = part.IndexOf("\r\n\r\n");
+            int name = part.IndexOf("name=\"");
+            if (head < 0 || name < 0 || name > head)
+            {
+                continue;
+            }
+            string field = part.Substring(name + 6, part.IndexOf('"', name + 6) - name - 6);
+            string value = part.Substring(head + 4);
+            if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
+            fields.Add(new KeyValuePair<string, byte[]>(field, Encoding.Latin1.GetBytes(value)));
+        }
+        return fields;
     }
 
     public static void Reply(HttpListenerContext ctx, int status, byte[] body)
