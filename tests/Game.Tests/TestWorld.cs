@@ -38,6 +38,16 @@ public static class TestWorld
         return EngineLoop.RunUntil(() => LuaManager.Ins.IsLuaStarted() && Lua("return BootTicks") is long n && n > 0, timeoutSeconds);
     }
 
+    /// <summary>
+    /// The version a string reads as; the string must be a valid version.
+    /// </summary>
+    public static VersionData Version(string text)
+    {
+        VersionData v = new VersionData(0, 0, 0, 0);
+        Xunit.Assert.True(v.Load(text), text);
+        return v;
+    }
+
     public static object Lua(string chunk)
     {
         object[] rets = LuaManager.Ins.DoString(chunk);
