@@ -1,4 +1,5 @@
 using System;
+using System.Buffers.Binary;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -149,8 +150,8 @@ public class TcpManager : MonoBehaviourSingleton<TcpManager>
     public static byte[] PackFrame(GameServerCMD cmd, byte[] body)
     {
         byte[] frame = new byte[HEAD_SIZE + body.Length];
-        WriteInt32BE(frame, 0, frame.Length);
-        WriteInt32BE(frame, 4, (int)cmd);
+        BinaryPrimitives.WriteInt32BigEndian(frame, frame.Length);
+        BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(4), (int)cmd);
         Buffer.BlockCopy(body, 0, frame, HEAD_SIZE, body.Length);
         return frame;
     }
@@ -165,12 +166,12 @@ public class TcpManager : MonoBehaviourSingleton<TcpManager>
         cmd = 0;
         body = null;
         byte[] head = new byte[4];
-        if (!ReadFully(stream, head, 4)) return Const.SOCKET_RECV_SIZE_NOT_MATCH;
-        int length = ReadInt32BE(head, 0);
+        if (stream.ReadAtLeast(head, 4, false) < 4) return Const.SOCKET_RECV_SIZE_NOT_MATCH;
+        int length = BinaryPrimitives.ReadInt32BigEndian(head);
         if (length < HEAD_SIZE || length > MAX_FRAME_SIZE) return Const.SOCKET_BAD_PACKAGE;
         byte[] rest = new byte[length - 4];
-        if (!ReadFully(stream, rest, rest.Length)) return Const.SOCKET_RECV_SIZE_NOT_MATCH;
-        cmd = (GameServerCMD)ReadInt32BE(rest, 0);
+        if (stream.ReadAtLeast(rest, rest.Length, false) < rest.Length) return Const.SOCKET_RECV_SIZE_NOT_MATCH;
+        cmd = (GameServerCMD)BinaryPrimitives.ReadInt32BigEndian(rest);
         body = new byte[length - HEAD_SIZE];
         Buffer.BlockCopy(rest, 4, body, 0, body.Length);
         return 0;
@@ -224,30 +225,5 @@ public class TcpManager : MonoBehaviourSingleton<TcpManager>
         if (Interlocked.Exchange(ref current.closed, 1) != 0) return;
         current.client.Close();
         incoming.Enqueue(new Incoming { link = current, state = SocketTaskState.STS_DISCONNECT, error = error, reason = reason });
-    }
-
-    static bool ReadFully(Stream stream, byte[] buff, int count)
-    {
-        int read = 0;
-        while (read < count)
-        {
-            int n = stream.Read(buff, read, count - read);
-            if (n <= 0) return false;
-            read += n;
-        }
-        return true;
-    }
-
-    static int ReadInt32BE(byte[] buff, int offset)
-    {
-        return (buff[offset] << 24) | (buff[offset + 1] << 16) | (buff[offset + 2] << 8) | buff[offset + 3];
-    }
-
-    static void WriteInt32BE(byte[] buff, int offset, int value)
-    {
-        buff[offset] = (byte)(value >> 24);
-        buff[offset + 1] = (byte)(value >> 16);
-        buff[offset + 2] = (byte)(value >> 8);
-        buff[offset + 3] = (byte)value;
     }
 }
