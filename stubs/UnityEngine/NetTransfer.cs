@@ -16,6 +16,7 @@ namespace UnityEngine.Networking
         };
 
         volatile bool done;
+        int startFrame;
         long received;
         long expected = -1;
 
@@ -36,7 +37,8 @@ namespace UnityEngine.Networking
         public Action onDone;
 
         public bool started { get; private set; }
-        public bool isDone { get { return done; } }
+        // As in Unity, a transfer is never seen done in the frame it was started.
+        public bool isDone { get { return done && Time.frameCount != startFrame; } }
 
         public float downloadProgress
         {
@@ -58,6 +60,7 @@ namespace UnityEngine.Networking
                 return;
             }
             started = true;
+            startFrame = Time.frameCount;
             if (string.IsNullOrEmpty(url))
             {
                 Finish(null, "URL is empty");
