@@ -241,7 +241,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     private bool ValidateSuccess(string response)
     {
         string sMsg = "errmsg";
-        return ((sMsg.Contains(response) && !"ok".Equals(response)) || ("errcode".Contains(response) || !sMsg.Contains(response)));
+        return !response.Contains("errcode") || response.Contains("\"" + sMsg + "\":\"ok\"");
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ public static class SDKSender
                               "\"orderNum\":\"" + appExt1 + "\"," +
                               "\"serverId\":\"" + serverId + "\"}";
 
-        Log.Warning("[HJ SDK] jsonParamjsonParamjsonParamjsonParam: " + paramStr);
+        Log.Warning("[HJ SDK] jsonParamjsonParamjsonParamjsonParam: {0}", paramStr);
 
         senderImpl.ShowPay(moneyAmount,
                            productName,

@@ -71,7 +71,7 @@ public class SDKSender_Dev : SDKSenderImplInterface {
                               "\"orderNum\":\"" + appExt1 + "\"," +
                               "\"serverId\":\"" + serverId + "\"}";
 
-        Log.Warning(paramStr);
+        Log.Warning("{0}", paramStr);
 
         GameObject objSdkCallback = GameObjectHelper.Find(CALLBACK_GAMEOBJECT_NAME);
         if (null != objSdkCallback)

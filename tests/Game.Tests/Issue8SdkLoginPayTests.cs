@@ -72,6 +72,14 @@ public class Issue8SdkLoginPayTests
         Assert.Equal(GlobeVar.v2GameId, SDKSender.GetSDKParam("GAMEID"));
         Assert.Equal("", SDKSender.GetSDKParam("sdkExitGame"));
         Assert.Equal("", SDKSender.GetSDKParam("unknown"));
+
+        var logs = new System.Collections.Generic.List<string>();
+        Application.logMessageReceivedThreaded += (text, stack, type) => logs.Add(text);
+        SDKSender.ShowPay("6", "60 gems", "gems_60", "app", "user", "u1", "cp", "1", "s1", "order1");
+        string order = "{\"moneyAmount\":\"6\",\"productId\":\"gems_60\",\"productName\":\"60 gems\",\"appName\":\"app\",\"appUserName\":\"user\","
+            + "\"appUserId\":\"u1\",\"cpInfo\":\"cp\",\"appUserLevel\":\"1\",\"orderNum\":\"order1\",\"serverId\":\"s1\"}";
+        Assert.Contains("[HJ SDK] jsonParamjsonParamjsonParamjsonParam: " + order, logs);
+        Assert.Contains(order, logs);
     }
 
     [Fact]
@@ -160,15 +168,21 @@ public class Issue8SdkLoginPayTests
     }
 
     [Fact]
-    public void WeChatCodeIsTradedForATokenThenCheckedForUserInfo()
+    public void WeChatCodeIsTradedForATokenThenCheckedForUserInfoAndErrorAnswersFail()
     {
         var seen = new ConcurrentQueue<string>();
+        var usedCodes = new ConcurrentDictionary<string, bool>();
+        string token = "AT";
         using (var http = new LoopbackHttp(req =>
         {
             seen.Enqueue(req.Url.PathAndQuery);
             string path = req.Url.AbsolutePath;
-            string body = path.EndsWith("access_token") ? "{\"access_token\":\"AT\",\"expires_in\":7200,\"refresh_token\":\"RT\",\"openid\":\"OID\"}"
-                : path.EndsWith("auth") ? "{\"errcode\":0,\"errmsg\":\"ok\"}" : "{\"openid\":\"OID\",\"nickname\":\"Wei\"}";
+            if (path.EndsWith("refresh_token")) token = "AT2";
+            string body = path.EndsWith("token") ? (path.EndsWith("refresh_token") || usedCodes.TryAdd(req.QueryString["code"], true)
+                    ? "{\"access_token\":\"" + token + "\",\"expires_in\":7200,\"refresh_token\":\"RT\",\"openid\":\"OID\"}"
+                    : "{\"errcode\":40163,\"errmsg\":\"code been used\"}")
+                : path.EndsWith("auth") ? (req.QueryString["access_token"] == token ? "{\"errcode\":0,\"errmsg\":\"ok\"}" : "{\"errcode\":40001,\"errmsg\":\"invalid credential\"}")
+                : "{\"openid\":\"OID\",\"nickname\":\"Wei\"}";
             return (200, Encoding.UTF8.GetBytes(body));
         }))
         {
@@ -186,9 +200,28 @@ public class Issue8SdkLoginPayTests
             login.IsExpireAccessToken();
             Assert.True(WaitFor("UserInfoShow"));
             Assert.Contains("\"nickname\":\"Wei\"", (string)Arg("UserInfoShow"));
+
+            // The same code again: WeChat refuses it, and Lua is told the sign-in failed.
+            TestWorld.Lua("BootEvents.LoginCheck = nil; BootEvents.UserInfoShow = nil");
+            UnityPlayer.UnitySendMessage("LoginManager", "GetAccessToken", seen.ToArray()[0].Split("code=")[1].Split('&')[0]);
+            Assert.True(WaitFor("ShowOSD"));
+            Assert.Equal("授权失败", Arg("ShowOSD"));
+            Assert.False(Fired("LoginCheck"));
+
+            // A stale token: the check fails, so the token is refreshed, and the new one reaches user info.
+            token = "AT-newer";
+            login.IsExpireAccessToken();
+            Assert.True(WaitFor("LoginCheck"));
+            Assert.Equal("AT2", Arg("LoginCheck", 2));
+            Assert.False(Fired("UserInfoShow"));
+            login.IsExpireAccessToken();
+            Assert.True(WaitFor("UserInfoShow"));
         }
-        Assert.Matches("^/sns/oauth2/access_token\\?appid=wxapp&secret=secret&code=[0-9A-F]{32}&grant_type=authorization_code$", seen.ToArray()[0]);
-        Assert.Equal(new[] { "/sns/auth?access_token=AT&openid=OID", "/sns/userinfo?access_token=AT&openid=OID" }, new[] { seen.ToArray()[1], seen.ToArray()[2] });
+        string[] paths = seen.ToArray();
+        Assert.Matches("^/sns/oauth2/access_token\\?appid=wxapp&secret=secret&code=[0-9A-F]{32}&grant_type=authorization_code$", paths[0]);
+        Assert.Equal(new[] { "/sns/auth?access_token=AT&openid=OID", "/sns/userinfo?access_token=AT&openid=OID" }, new[] { paths[1], paths[2] });
+        Assert.Equal(new[] { "/sns/auth?access_token=AT&openid=OID", "/sns/oauth2/refresh_token?appid=wxapp&grant_type=refresh_token&refresh_token=RT",
+            "/sns/auth?access_token=AT2&openid=OID", "/sns/userinfo?access_token=AT2&openid=OID" }, paths[4..]);
     }
 
     [Fact]
