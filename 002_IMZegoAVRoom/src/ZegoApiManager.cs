@@ -1,7 +1,7 @@
 using System;
-using System.Text.Json;
 using IM.Zego.AVRoom.Inner;
 using IM.Zego.AVRoom.Utils;
+using LitJson;
 using UnityEngine;
 
 namespace IM.Zego.AVRoom
@@ -153,7 +153,7 @@ namespace IM.Zego.AVRoom
             dispatch("onDeviceError", param, root => handler.OnDeviceError(getString(root, "deviceName"), getInt(root, "errorCode")));
         }
 
-        private void dispatch(string method, string param, Action<JsonElement> call)
+        private void dispatch(string method, string param, Action<JsonData> call)
         {
             if (handler == null)
             {
@@ -163,10 +163,7 @@ namespace IM.Zego.AVRoom
 
             try
             {
-                using (var doc = JsonDocument.Parse(string.IsNullOrEmpty(param) ? "{}" : param))
-                {
-                    call(doc.RootElement);
-                }
+                call(JsonMapper.ToObject(string.IsNullOrEmpty(param) ? "{}" : param));
             }
             catch (Exception ex)
             {
@@ -175,38 +172,34 @@ namespace IM.Zego.AVRoom
             }
         }
 
-        private static RoomUser[] getUsers(JsonElement root, string name)
+        private static RoomUser[] getUsers(JsonData root, string name)
         {
-            JsonElement value;
-            return root.TryGetProperty(name, out value) ? RoomUsersParser.parseUsers(value) : new RoomUser[0];
+            return root.ContainsKey(name) ? RoomUsersParser.parseUsers(root[name]) : new RoomUser[0];
         }
 
-        private static RoomUser getUser(JsonElement root)
+        private static RoomUser getUser(JsonData root)
         {
             var user = RoomUsersParser.parseUser(root);
             if (user == null)
             {
-                throw new FormatException("no user in " + root.GetRawText());
+                throw new FormatException("no user in " + root.ToJson());
             }
             return user;
         }
 
-        private static int getInt(JsonElement root, string name)
+        private static int getInt(JsonData root, string name)
         {
-            JsonElement value;
-            return root.TryGetProperty(name, out value) ? value.GetInt32() : 0;
+            return root.ContainsKey(name) ? (int)root[name] : 0;
         }
 
-        private static long getLong(JsonElement root, string name)
+        private static long getLong(JsonData root, string name)
         {
-            JsonElement value;
-            return root.TryGetProperty(name, out value) ? value.GetInt64() : 0;
+            return root.ContainsKey(name) ? (long)root[name] : 0;
         }
 
-        private static string getString(JsonElement root, string name)
+        private static string getString(JsonData root, string name)
         {
-            JsonElement value;
-            return root.TryGetProperty(name, out value) ? value.GetString() : null;
+            return root.ContainsKey(name) && root[name] != null ? (string)root[name] : null;
         }
     }
 }

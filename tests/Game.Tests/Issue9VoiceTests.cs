@@ -65,10 +65,11 @@ public class Issue9VoiceTests
         VoiceManager voice = Start();
         Assert.True(voice.InitZegoVoice(1, Convert.ToBase64String(new byte[] { 1, 2, 3 })));
         AVRoomProxy.SimulateRemoteUser(77, "1001", "Bob");
+        AVRoomProxy.SimulateRemoteUser(77, "1002", "Cy");
         voice.EnterRoom(77, "Ann", "1000");
         Assert.NotNull(TestWorld.Lua("return BootEvents.OnJoinChannelSuccess"));
         RoomUser[] users = voice.zegoApiManager.getZegoAV().GetRoomUsers();
-        Assert.Equal("Bob(1001) Ann(1000)", string.Join<RoomUser>(" ", users));
+        Assert.Equal("Bob(1001) Cy(1002) Ann(1000)", string.Join<RoomUser>(" ", users));
 
         AVRoomProxy.SimulateTalking(77, "1001", 40);
         Assert.Equal(1001L, LuaEvent("OnUserMuted", 1));
@@ -83,6 +84,36 @@ public class Issue9VoiceTests
         TestWorld.Lua("BootEvents.OnVolumeIndication = nil");
         EngineLoop.Run(1.2f);
         Assert.Null(TestWorld.Lua("return BootEvents.OnVolumeIndication"));
+
+        // a second player joins, writes and leaves: the room's JSON reaches the handler; bad JSON is logged and dropped
+        var handler = DispatchProxy.Create<IZegoAVRoomCallback, CallLog>();
+        voice.zegoApiManager.setHandler(handler);
+        ZegoApiManager second = new GameObject("Zego2", typeof(ZegoApiManager)).GetComponent<ZegoApiManager>();
+        second.setHandler(handler);
+        second.getZegoAV().Init(1, new byte[] { 1 });
+        second.getZegoAV().GetInRoom(77, "1003", "Dan");
+        second.getZegoAV().SendBroadcastTextMsg("hi");
+        second.getZegoAV().LeaveRoom();
+        List<string> errors = Logs(LogType.Error);
+        voice.zegoApiManager.gameObject.SendMessage("onReceiveBroadcastTextMsg", "{\"userId\":");
+        voice.LeaveRoom();
+        EngineLoop.Run(0.1f);
+        Assert.Equal(new[] { "OnRoomUsersUpdate Dan(1003) | ", "OnGetInResult 0 | 77", "OnRoomUserUpdateAll Bob(1001) Cy(1002) Ann(1000) Dan(1003)",
+            "OnReceiveBroadcastTextMsg Dan(1003): hi", "OnSendBroadcastTextMsgResult 0 | hi | 1", "OnRoomUsersUpdate  | Dan(1003)" }, ((CallLog)(object)handler).Calls);
+        Assert.Contains("ZegoApiManager==>>> onReceiveBroadcastTextMsg failed, param: {\"userId\":", errors);
+        Assert.Equal(0, voice.zegoApiManager.getZegoAV().GetRoomKey());
+    }
+
+    public class CallLog : DispatchProxy
+    {
+        public readonly List<string> Calls = new List<string>();
+
+        protected override object Invoke(MethodInfo method, object[] args)
+        {
+            Calls.Add(method.Name + " " + string.Join(" | ", Array.ConvertAll(args, a => a is RoomUser[] users ? string.Join<RoomUser>(" ", users)
+                : a is TextMsg msg ? string.Format("{0}({1}): {2}", msg.UserName, msg.UserId, msg.Content) + (msg.SendTime > 0 ? "" : " at 0") : a.ToString())));
+            return null;
+        }
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Text.Json;
+using LitJson;
 
 namespace IM.Zego.AVRoom.Utils
 {
@@ -24,10 +24,7 @@ namespace IM.Zego.AVRoom.Utils
 
             try
             {
-                using (var doc = JsonDocument.Parse(json))
-                {
-                    return parseUsers(doc.RootElement);
-                }
+                return parseUsers(JsonMapper.ToObject(json));
             }
             catch (Exception ex)
             {
@@ -39,14 +36,14 @@ namespace IM.Zego.AVRoom.Utils
         /// <summary>
         /// A JSON array element of users; anything but an array gives an empty array.
         /// </summary>
-        public static RoomUser[] parseUsers(JsonElement array)
+        public static RoomUser[] parseUsers(JsonData array)
         {
             var users = new List<RoomUser>();
-            if (array.ValueKind == JsonValueKind.Array)
+            if (array != null && array.IsArray)
             {
-                foreach (var item in array.EnumerateArray())
+                for (int i = 0; i < array.Count; i++)
                 {
-                    var user = parseUser(item);
+                    var user = parseUser(array[i]);
                     if (user != null)
                     {
                         users.Add(user);
@@ -59,9 +56,9 @@ namespace IM.Zego.AVRoom.Utils
         /// <summary>
         /// One user object; null when it is not an object or has no userId.
         /// </summary>
-        public static RoomUser parseUser(JsonElement obj)
+        public static RoomUser parseUser(JsonData obj)
         {
-            if (obj.ValueKind != JsonValueKind.Object)
+            if (obj == null || !obj.IsObject)
             {
                 return null;
             }
@@ -74,21 +71,13 @@ namespace IM.Zego.AVRoom.Utils
             return new RoomUser(id, readString(obj, "userName") ?? string.Empty);
         }
 
-        private static string readString(JsonElement obj, string name)
+        private static string readString(JsonData obj, string name)
         {
-            JsonElement value;
-            if (!obj.TryGetProperty(name, out value))
-            {
-                return null;
-            }
+            JsonData value = obj.ContainsKey(name) ? obj[name] : null;
             // Ids may come as numbers as well as strings.
-            if (value.ValueKind == JsonValueKind.String)
+            if (value != null && (value.IsString || value.IsInt || value.IsLong || value.IsDouble))
             {
-                return value.GetString();
-            }
-            if (value.ValueKind == JsonValueKind.Number)
-            {
-                return value.GetRawText();
+                return value.ToString();
             }
             return null;
         }
