@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using LuaInterface;
 
@@ -18,24 +19,43 @@ public class MemoryProfilerBehaviour : MonoBehaviourEx
         // interval.
         if (Time.unscaledTime - lastPrintTick > 2.0f)
         {
+            System.IntPtr L = LuaManager.Ins.GetLuaState().L;
             if (LogLuaMemory)
             {
+                Debug.Log("Lua memory: " + LuaDLL.lua_gc(L, LuaGCOptions.LUA_GCCOUNT, 0) + " KB");
             }
 
             if (LogDotNetObjectHoldByLua || LogGameObjectsHoldByLua || LogRegistryObjects)
             {
-                ObjectTranslator ot = ObjectTranslator.FromState(System.IntPtr.Zero);
+                ObjectTranslator ot = ObjectTranslator.FromState(L);
 
                 if (LogDotNetObjectHoldByLua)
                 {
+                    Debug.Log(".NET objects held by Lua: " + ot.objects.Count);
                 }
 
                 if (LogGameObjectsHoldByLua)
                 {
+                    List<string> names = new List<string>();
+                    foreach (object obj in ot.objects.Values)
+                    {
+                        GameObject go = obj as GameObject;
+                        if (go != null)
+                            names.Add(go.name);
+                    }
+                    Debug.Log("GameObjects held by Lua: " + string.Join(", ", names.ToArray()));
                 }
 
                 if (LogRegistryObjects)
                 {
+                    int count = 0;
+                    LuaDLL.lua_pushnil(L);
+                    while (LuaDLL.lua_next(L, (int)LuaIndexes.LUA_REGISTRYINDEX) != 0)
+                    {
+                        count++;
+                        LuaDLL.lua_pop(L, 1);
+                    }
+                    Debug.Log("Lua registry entries: " + count);
                 }
             }
             // The timer is reset after the logging block, so a slow block does not cause

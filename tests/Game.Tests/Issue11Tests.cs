@@ -307,16 +307,38 @@ public class Issue11Tests
     }
 
     [Fact]
-    public void StablePropertyAndProfilerTick()
+    public void StablePropertyKeepsTheFirstObject()
     {
         TestWorld.Reset();
         GameObject first = new GameObject("first", typeof(SingletonStableProperty));
         Assert.True(new GameObject("second", typeof(SingletonStableProperty)) == null && first != null);
+    }
+
+    [Fact]
+    public void ProfilerTickLogsEachFlagFromTheGamesLuaStateEveryTwoSeconds()
+    {
+        TestWorld.Reset(false);
+        BootScene.Create();
+        Assert.True(TestWorld.RunUntilLua());
+        var logs = new List<string>();
+        Application.logMessageReceivedThreaded += (text, stack, type) => logs.Add(text);
         var profiler = new GameObject("profiler", typeof(MemoryProfilerBehaviour)).GetComponent<MemoryProfilerBehaviour>();
-        FieldInfo last = typeof(MemoryProfilerBehaviour).GetField("lastPrintTick", BindingFlags.NonPublic | BindingFlags.Instance);
-        EngineLoop.Run(0.5f);
-        Assert.Equal(0f, last.GetValue(profiler));
-        Assert.True(EngineLoop.RunUntil(() => (float)last.GetValue(profiler) > 0, 3));
-        Assert.InRange((float)last.GetValue(profiler), 2f, 3f);
+        profiler.LogGameObjectsHoldByLua = profiler.LogRegistryObjects = true;
+        string[] Lines(string head) => logs.Where(l => l.StartsWith(head)).Select(l => l.Substring(head.Length)).ToArray();
+        Assert.True(EngineLoop.RunUntil(() => Lines("Lua registry entries: ").Length == 1, 3));
+        float first = Time.unscaledTime;
+
+        TestWorld.Lua("Big = {} for i = 1, 100000 do Big[i] = i end");
+        LuaFunSet.FireEvent("Handed", new GameObject("goA"), new GameObject("goB"));
+        Assert.True(EngineLoop.RunUntil(() => Lines("Lua registry entries: ").Length == 2, 3));
+        Assert.InRange(Time.unscaledTime - first, 2f, 2.5f);
+        int[] kb = Lines("Lua memory: ").Select(l => int.Parse(l.Replace(" KB", ""))).ToArray();
+        int[] objects = Lines(".NET objects held by Lua: ").Select(int.Parse).ToArray();
+        string[] names = Lines("GameObjects held by Lua: ");
+        Assert.True(kb[0] > 0 && kb[1] > kb[0] + 1000, string.Join(" ", kb));
+        Assert.Equal(objects[0] + 2, objects[1]);
+        Assert.Equal(2, names.Length);
+        Assert.True(!names[0].Contains("goA") && names[1].Contains("goA") && names[1].Contains("goB"), names[1]);
+        Assert.True(int.Parse(Lines("Lua registry entries: ")[1]) > 0);
     }
 }

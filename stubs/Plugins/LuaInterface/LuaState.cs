@@ -17,13 +17,21 @@ namespace LuaInterface
         internal readonly ObjectTranslator translator;
         private readonly IntPtr handle;
 
+        /// <summary>
+        /// The native lua_State of the main thread.
+        /// </summary>
+        public IntPtr L
+        {
+            get { return handle; }
+        }
+
         public LuaState()
         {
             lua = new NLua.Lua();
             // KeraLua reads and writes strings as ASCII unless told otherwise.
             lua.State.Encoding = Encoding.UTF8;
             handle = lua.State.Handle;
-            translator = new ObjectTranslator();
+            translator = new ObjectTranslator(this);
             lock (states)
             {
                 states[handle] = this;

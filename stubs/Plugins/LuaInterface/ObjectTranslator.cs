@@ -1,13 +1,31 @@
 // Stand-in for LuaInterface's ObjectTranslator (uLua): the per-state bridge object, looked up from a
 // native lua_State pointer.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 
 namespace LuaInterface
 {
     public class ObjectTranslator
     {
-        internal ObjectTranslator()
+        private readonly LuaState owner;
+
+        internal ObjectTranslator(LuaState owner)
         {
+            this.owner = owner;
+        }
+
+        /// <summary>
+        /// The .NET objects Lua holds references to, by reference id: NLua's own table of them, which
+        /// it keeps as values go into Lua and clears as Lua collects them.
+        /// </summary>
+        public Dictionary<int, object> objects
+        {
+            get
+            {
+                object translator = typeof(NLua.Lua).GetProperty("Translator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner.lua);
+                return (Dictionary<int, object>)typeof(NLua.ObjectTranslator).GetField("_objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(translator);
+            }
         }
 
         /// <summary>
