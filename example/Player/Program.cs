@@ -7,6 +7,7 @@
 using System;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Player
@@ -51,7 +52,8 @@ public static class Player
 }
 
 /// <summary>
-/// The boot scene: the UI root with its canvas and panels, and the managers under _ROOT/_MANAGER.
+/// The boot scene: the UI root with its canvas, panels and event system, and the managers under
+/// _ROOT/_MANAGER (_ROOT kept across scene loads by its SingletonStableProperty).
 /// </summary>
 public static class BootScene
 {
@@ -61,8 +63,9 @@ public static class BootScene
         GameObject canvas = Add(uiRoot, "UGUIRootCanvas", typeof(Canvas), typeof(UGUIRootCanvasSingleton));
         Add(canvas, "ROOT_PANEL");
         Add(canvas, "UPPER_PANEL");
+        Add(uiRoot, "EventSystem", typeof(EventSystem));
 
-        GameObject root = Add(null, "_ROOT");
+        GameObject root = Add(null, "_ROOT", typeof(SingletonStableProperty));
         GameObject managers = Add(root, "_MANAGER");
         GameObject zego = Add(managers, "ZegoApiManager", typeof(IM.Zego.AVRoom.ZegoApiManager));
         Add(managers, "_SDK_MANAGER", typeof(SDKConfig));
@@ -77,8 +80,9 @@ public static class BootScene
             Add(managers, type.Name, type);
         }
         VoiceManager.Ins.zegoApiManager = zego.GetComponent<IM.Zego.AVRoom.ZegoApiManager>();
+        AudioManager.Ins.gameObject.AddComponent<AudioSource>();
+        FxManager.Ins.UIRoot = uiRoot;
         UnityEngine.Object.DontDestroyOnLoad(uiRoot);
-        UnityEngine.Object.DontDestroyOnLoad(root);
     }
 
     /// <summary>

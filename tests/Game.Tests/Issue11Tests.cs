@@ -46,6 +46,9 @@ public class Issue11Tests
         Fires<ScrollRectDrag>("BindScrollDragEnd", 9, s => Send(s, ExecuteEvents.endDragHandler));
         Fires<BttonPressAndUp>("BindButtonPress", 10, b => Send(b, ExecuteEvents.pointerDownHandler));
         Fires<BttonPressAndUp>("BindButtonUp", 11, b => Send(b, ExecuteEvents.pointerUpHandler));
+        GameObject focus = new GameObject("focus", typeof(Toggle));
+        UI("ToggleSelect", focus);
+        Assert.Same(focus, EventSystem.current.currentSelectedGameObject);
     }
 
     static T Layered<T>(Transform parent = null) where T : MultiLayerButton
@@ -195,11 +198,15 @@ public class Issue11Tests
     [Fact]
     public void SlotGiftFxMovesHitsThenWaits()
     {
-        FxManager mgr = Fx();
-        mgr.UIRoot = new GameObject("ui");
-        new GameObject("src").transform.SetParent(mgr.UIRoot.transform);
+        TestWorld.Reset(false);
+        BootScene.Create();
+        Assert.True(TestWorld.RunUntilLua());
+        Bundle(("fx/gift.prefab", "Gift: UnityEngine.Canvas, UnityEngine.Animator"));
+        FxManager mgr = FxManager.Ins;
+        Transform seats = GameObject.Find("UGUIRoot/UGUIRootCanvas/ROOT_PANEL").transform;
+        new GameObject("src").transform.SetParent(seats);
         Transform dst = new GameObject("dst").transform;
-        dst.SetParent(mgr.UIRoot.transform);
+        dst.SetParent(seats);
         dst.position = new Vector3(30, 0, 0);
         FxBase gift = mgr.PlaySlotGiftFx("fx/gift", "src", "dst", 0.5f, 1, 1);
         Assert.Equal(15000, Order(gift));
@@ -213,16 +220,19 @@ public class Issue11Tests
     [Fact]
     public void AudioMusicAndCappedFxSounds()
     {
-        TestWorld.Reset();
+        TestWorld.Reset(false);
+        BootScene.Create();
+        Assert.True(TestWorld.RunUntilLua());
         Bundle(("music/bgm.mp3", Mp3(5)), ("fx/hit.mp3", Mp3(0.1f)), ("fx/Audio/FxAudioPrefab.prefab", "FxAudio: UnityEngine.AudioSource"));
-        AudioManager mgr = new GameObject("AudioManager", typeof(AudioSource), typeof(AudioManager)).GetComponent<AudioManager>();
+        AudioManager mgr = AudioManager.Ins;
         AudioSource music = mgr.GetComponent<AudioSource>();
         Assert.True(mgr.PlayMusic("music/bgm") && music.isPlaying && music.clip.name == "bgm");
         Assert.True(mgr.StopMusic() && !music.isPlaying);
+        float played = Time.time;
         Assert.True(mgr.PlayFxAudio("fx/", "hit") && mgr.PlayFxAudio("fx/", "hit"));
         EngineLoop.Step();
         Assert.True(mgr.transform.childCount == 1 && mgr.transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
-        Assert.True(EngineLoop.RunUntil(() => mgr.transform.childCount == 0, 3) && Time.time >= 1.1f);
+        Assert.True(EngineLoop.RunUntil(() => mgr.transform.childCount == 0, 3) && Time.time - played >= 1.1f);
     }
 
     [Fact]
@@ -307,11 +317,17 @@ public class Issue11Tests
     }
 
     [Fact]
-    public void StablePropertyKeepsTheFirstObject()
+    public void StablePropertyKeepsTheFirstObjectAcrossASceneLoad()
     {
         TestWorld.Reset();
-        GameObject first = new GameObject("first", typeof(SingletonStableProperty));
+        BootScene.Create();
+        GameObject first = GameObject.Find("_ROOT");
+        Assert.NotNull(first.GetComponent<SingletonStableProperty>());
         Assert.True(new GameObject("second", typeof(SingletonStableProperty)) == null && first != null);
+        GameObject scenery = new GameObject("scenery");
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Room", UnityEngine.SceneManagement.LoadSceneMode.Single);
+        EngineLoop.Step();
+        Assert.True(scenery == null && first == GameObject.Find("_ROOT") && GameObject.Find("_ROOT/_MANAGER/GameManager") != null);
     }
 
     [Fact]
