@@ -29,12 +29,18 @@ public class Issue11Tests
         if (value != null) Assert.Equal(value, TestWorld.Lua("return BootEvents.LuaCallback[2]"));
     }
 
-    [Fact]
-    public void EveryBindReachesLua()
+    // A development-mode launch of the boot scene, run until Lua ticks.
+    static void Boot()
     {
         TestWorld.Reset(false);
         BootScene.Create();
         Assert.True(TestWorld.RunUntilLua());
+    }
+
+    [Fact]
+    public void EveryBindReachesLua()
+    {
+        Boot();
         Fires<Button>("BindClickEvent", 1, b => Send(b, ExecuteEvents.pointerClickHandler));
         Fires<Dropdown>("BindDropDownChangeEvent", 2, d => { d.AddOptions(new List<string> { "a", "b" }); d.value = 1; }, 1L);
         Fires<InputField>("BindValueChangeEvent", 3, i => i.text = "x");
@@ -198,9 +204,7 @@ public class Issue11Tests
     [Fact]
     public void SlotGiftFxMovesHitsThenWaits()
     {
-        TestWorld.Reset(false);
-        BootScene.Create();
-        Assert.True(TestWorld.RunUntilLua());
+        Boot();
         Bundle(("fx/gift.prefab", "Gift: UnityEngine.Canvas, UnityEngine.Animator"));
         FxManager mgr = FxManager.Ins;
         Transform seats = GameObject.Find("UGUIRoot/UGUIRootCanvas/ROOT_PANEL").transform;
@@ -220,9 +224,7 @@ public class Issue11Tests
     [Fact]
     public void AudioMusicAndCappedFxSounds()
     {
-        TestWorld.Reset(false);
-        BootScene.Create();
-        Assert.True(TestWorld.RunUntilLua());
+        Boot();
         Bundle(("music/bgm.mp3", Mp3(5)), ("fx/hit.mp3", Mp3(0.1f)), ("fx/Audio/FxAudioPrefab.prefab", "FxAudio: UnityEngine.AudioSource"));
         AudioManager mgr = AudioManager.Ins;
         AudioSource music = mgr.GetComponent<AudioSource>();
@@ -333,9 +335,7 @@ public class Issue11Tests
     [Fact]
     public void ProfilerTickLogsEachFlagFromTheGamesLuaStateEveryTwoSeconds()
     {
-        TestWorld.Reset(false);
-        BootScene.Create();
-        Assert.True(TestWorld.RunUntilLua());
+        Boot();
         var logs = new List<string>();
         Application.logMessageReceivedThreaded += (text, stack, type) => logs.Add(text);
         var profiler = new GameObject("profiler", typeof(MemoryProfilerBehaviour)).GetComponent<MemoryProfilerBehaviour>();

@@ -15,26 +15,21 @@ namespace LuaInterface
 
         internal NLua.Lua lua;
         internal readonly ObjectTranslator translator;
-        private readonly IntPtr handle;
-
         /// <summary>
         /// The native lua_State of the main thread.
         /// </summary>
-        public IntPtr L
-        {
-            get { return handle; }
-        }
+        public readonly IntPtr L;
 
         public LuaState()
         {
             lua = new NLua.Lua();
             // KeraLua reads and writes strings as ASCII unless told otherwise.
             lua.State.Encoding = Encoding.UTF8;
-            handle = lua.State.Handle;
-            translator = new ObjectTranslator(this);
+            L = lua.State.Handle;
+            translator = new ObjectTranslator(lua);
             lock (states)
             {
-                states[handle] = this;
+                states[L] = this;
             }
         }
 
@@ -79,7 +74,7 @@ namespace LuaInterface
                 return;
             lock (states)
             {
-                states.Remove(handle);
+                states.Remove(L);
             }
             lua.Dispose();
             lua = null;

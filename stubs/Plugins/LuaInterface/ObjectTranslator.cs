@@ -8,24 +8,16 @@ namespace LuaInterface
 {
     public class ObjectTranslator
     {
-        private readonly LuaState owner;
-
-        internal ObjectTranslator(LuaState owner)
-        {
-            this.owner = owner;
-        }
-
         /// <summary>
         /// The .NET objects Lua holds references to, by reference id: NLua's own table of them, which
         /// it keeps as values go into Lua and clears as Lua collects them.
         /// </summary>
-        public Dictionary<int, object> objects
+        public readonly Dictionary<int, object> objects;
+
+        internal ObjectTranslator(NLua.Lua lua)
         {
-            get
-            {
-                object translator = typeof(NLua.Lua).GetProperty("Translator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner.lua);
-                return (Dictionary<int, object>)typeof(NLua.ObjectTranslator).GetField("_objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(translator);
-            }
+            object translator = typeof(NLua.Lua).GetProperty("Translator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lua);
+            objects = (Dictionary<int, object>)typeof(NLua.ObjectTranslator).GetField("_objects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(translator);
         }
 
         /// <summary>
