@@ -45,7 +45,7 @@ public class TabSelectBtn : MultiLayerButton
         if (disableLayer != null)
         {
             HideAllState();
-            SetActive(disableLayer, true);
+            SetActive(disable ? disableLayer : (check ? pressLayer : normalLayer), true);
         }
     }
 

@@ -104,6 +104,10 @@ public class Issue11Tests
         Assert.Equal("press normal disable press press", Shown(a, b, c, other, reverse));
         Tap(reverse);
         Assert.False(reverse.check);
+        a.SetDisableCheck(true);
+        a.SetDisableCheck(false);
+        c.SetDisableCheck(false);
+        Assert.Equal("press normal normal", Shown(a, b, c));
     }
 
     [Fact]
