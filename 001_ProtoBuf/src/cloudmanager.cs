@@ -67,9 +67,8 @@ public class CloudManager : MonoBehaviourSingleton<CloudManager>
         string putPolicyJson = JsonUtility.ToJson(this.qutil);
         Encoding utf8 = Encoding.UTF8;
         byte[] data = utf8.GetBytes(putPolicyJson);
-        // The policy is encoded with standard Base64, not the URL-safe form, and these exact bytes
-        // are what gets signed. Changing the encoding here invalidates the signature.
-        string encodedPutPolicy = System.Convert.ToBase64String(data);
+        // The policy is encoded with URL-safe Base64, and these exact bytes are what gets signed.
+        string encodedPutPolicy = UrlSafeBase64Encode(data);
         byte[] secretKeyBytes = utf8.GetBytes(this.secretKey);
         HMACSHA1 hmac = new HMACSHA1(secretKeyBytes);
         byte[] encodedSignBytes = hmac.ComputeHash(utf8.GetBytes(encodedPutPolicy));

@@ -83,7 +83,7 @@ public static class CloudStub
                 return "bad token signature";
             }
         }
-        using (JsonDocument policy = JsonDocument.Parse(Convert.FromBase64String(parts[2])))
+        using (JsonDocument policy = JsonDocument.Parse(Convert.FromBase64String(parts[2].Replace('-', '+').Replace('_', '/'))))
         {
             JsonElement scope, deadline;
             if (!policy.RootElement.TryGetProperty("scope", out scope) || string.IsNullOrEmpty(scope.GetString()))

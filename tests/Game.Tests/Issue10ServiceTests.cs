@@ -121,7 +121,8 @@ public class Issue10ServiceTests
         string body = null;
         using (var cloud = new LoopbackHttp(req => { body = Body(req); return (200, Encoding.UTF8.GetBytes("{\"key\":\"k\",\"hash\":\"h\"}")); }))
         {
-            CloudManager.Ins.InitCloud("ak", "sk", "avatars", 3600);
+            // This scope's policy JSON encodes to '+' in standard Base64.
+            CloudManager.Ins.InitCloud("ak", "sk", "avatar:~me.png", 3600);
             CloudManager.Ins.UpLoad("me.png", new byte[] { 1, 2, 3 }, cloud.Url, "AvatarUploaded");
             Assert.Equal(true, TestWorld.Lua("return BootEvents.CloudUploading ~= nil"));
             Assert.True(RunUntilLua("BootEvents.AvatarUploaded ~= nil"));
@@ -133,9 +134,10 @@ public class Issue10ServiceTests
         Assert.Equal("ak", token[0]);
         byte[] sign = new HMACSHA1(Encoding.UTF8.GetBytes("sk")).ComputeHash(Encoding.UTF8.GetBytes(token[2]));
         Assert.Equal(Convert.ToBase64String(sign).Replace('+', '-').Replace('/', '_'), token[1]);
-        using (JsonDocument policy = JsonDocument.Parse(Convert.FromBase64String(token[2])))
+        Assert.DoesNotContain('+', token[2]);
+        using (JsonDocument policy = JsonDocument.Parse(Convert.FromBase64String(token[2].Replace('-', '+').Replace('_', '/'))))
         {
-            Assert.Equal("avatars", policy.RootElement.GetProperty("scope").GetString());
+            Assert.Equal("avatar:~me.png", policy.RootElement.GetProperty("scope").GetString());
             long left = policy.RootElement.GetProperty("deadline").GetInt64() - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             Assert.InRange(left, 3590, 3600);
         }
