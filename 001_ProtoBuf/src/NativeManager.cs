@@ -142,11 +142,13 @@ public class NativeManager : MonoBehaviourSingleton<NativeManager>
     }
 
     /// <summary>
-    /// Errors are only logged; no event reaches Lua.
+    /// Errors are logged and reach Lua as ImagePickeFailed; the cropping handler goes with them.
     /// </summary>
     void OnError(string errorMsg)
     {
         Log.Error("NativeManager error pick image : " + errorMsg);
+        LuaFunSet.FireEvent("ImagePickeFailed");
+        PickerEventListener.onImageLoad -= OnImageCroppingLoad;
     }
 
     void OnImageCroppingLoad(string imgPath, Texture2D tex, ImageOrientation imgOrientation)

@@ -177,11 +177,22 @@ public class Issue10ServiceTests
         {
             Eventer.Fire("GetImageFromCamera");
             Assert.True(RunUntilLua("BootEvents.ImagePickeFailed ~= nil"));
+            TestWorld.Lua("BootEvents.ImagePickeFailed = nil");
+            Eventer.Fire("GetImageFromCropping");
+            Assert.True(RunUntilLua("BootEvents.ImagePickeFailed ~= nil"));
         }
         finally
         {
             Plugins.DeviceImages.AnswerWithError = false;
         }
+        // A crop after the failed one reaches Lua once: every event is counted as it is stored.
+        TestWorld.Lua("Fired, Stored = {}, BootEvents; BootEvents = setmetatable({}, { __index = Stored, " +
+            "__newindex = function(_, k, v) Fired[k] = (Fired[k] or 0) + 1; Stored[k] = v end })");
+        Eventer.Fire("GetImageFromCropping");
+        Assert.True(RunUntilLua("Fired.ImagePickeSuccess ~= nil"));
+        EngineLoop.Run(0.1f);
+        Assert.Equal(1L, TestWorld.Lua("return Fired.ImagePickeSuccess"));
+        TestWorld.Lua("BootEvents = Stored");
         // The handler went with its result: a later pick nobody asked for reaches no one.
         TestWorld.Lua("BootEvents.ImagePickeSuccess = nil");
         AndroidCamera.Instance.GetImageFromGallery();
