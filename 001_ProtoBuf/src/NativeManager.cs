@@ -17,7 +17,7 @@ using ImageAndVideoPicker;
 /// </summary>
 public class NativeManager : MonoBehaviourSingleton<NativeManager>
 {
-    NativeManager instance;
+    static NativeManager instance;
     public NativeManager()
     {
         if (instance != null)
