@@ -184,7 +184,7 @@ public class ResourceMgr : MonoBehaviourSingleton<ResourceMgr>
     // 只做初始化后可以匹配到的升级包数量
     public void CalcuAllNeedLoadAssets()
     {
-        totalNeedLoad = AllBundleFiles.Count;
+        totalNeedLoad = CheckPatchExists() ? System.IO.Directory.GetFiles(DirDefine.DOCUMENT_PATCH_DIR).Length : AllBundleFiles.Count;
     }
 
     // 加载 streamingAssets 目录下的 autopatch 文件

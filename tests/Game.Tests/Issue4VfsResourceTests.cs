@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -133,7 +135,20 @@ public class Issue4VfsResourceTests
         using (var s = new StreamWriter(zip.CreateEntry("assets/resourceassets/ui/frompatch.prefab").Open()))
             s.Write("FromPatch");
         Assert.True(ResourceMgr.CheckPatchExists());
+        // A second patch file that loads well after the first: a pipe that gives the archive to
+        // each read (the transfer's, then the bundle's) 0.3 s after the last. The event waits for it.
+        var second = new MemoryStream();
+        using (var zip = new ZipArchive(second, ZipArchiveMode.Create, true))
+        using (var s = new StreamWriter(zip.CreateEntry("assets/resourceassets/ui/fromsecond.prefab").Open()))
+            s.Write("FromSecond");
+        string pipe = Path.Combine(DirDefine.DOCUMENT_PATCH_DIR, "1.0.0.2");
+        Process.Start("mkfifo", pipe).WaitForExit();
+        new Thread(() => { for (;;) { Thread.Sleep(300); File.WriteAllBytes(pipe, second.ToArray()); } }) { IsBackground = true }.Start();
+        bool secondLoaded = false;
+        Eventer.Listener seen = Eventer.Listen("AllResourceLoaded", args => secondLoaded = ResourceMgr.Load<GameObject>("UI/FromSecond") != null);
         Assert.Equal(1, LoadAll(sa));
+        Eventer.Remove(seen);
+        Assert.True(secondLoaded);
         Assert.Equal("FromPatch", ResourceMgr.Load<GameObject>("UI/FromPatch").name);
 
         var logs = new List<string>();
