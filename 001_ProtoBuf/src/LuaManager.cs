@@ -39,6 +39,7 @@ public class LuaManager : Singleton<LuaManager>
             // UpdateLua stops calling into it until StartLua runs again.
             luaState.Close();
             updateFunction = null;
+            recentLoadedChunck = null;
             // Boot.lua has not run in the new state yet, so LuaFunSet only re-binds here and fires
             // nothing.
             luaState = new LuaState();
