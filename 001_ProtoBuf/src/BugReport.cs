@@ -128,7 +128,9 @@ public class BugReport : MonoBehaviourEx {
 		}
 		
 		// Buffered messages not yet written are dropped here.
-		cache.Length = 0;
+		lock(lockObj) {
+			cache.Length = 0;
+		}
 		writer = null;
 	}
 
