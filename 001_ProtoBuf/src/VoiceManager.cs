@@ -148,7 +148,7 @@ public class VoiceManager : MonoBehaviourSingleton<VoiceManager>
             }
             else
             {
-                mRtcEngine.JoinChannelByKey(channelKey, channelName, string.Empty, uid);
+                mRtcEngine.JoinChannelByKey(channelKey, channelName, info, uid);
             }
         }
         else
