@@ -76,6 +76,7 @@ public class AutoPatchServer : MonoBehaviourEx
 			{
 				Log.Error("补丁包地址配置错误,为空,继续重试下一个地址: {0}", task.GetPickState());
 				yield return new WaitForSeconds(0.5f);
+				continue;
 			}
 
 			//过于旧的补丁包没有size, 远程获取
