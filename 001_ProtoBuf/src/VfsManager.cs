@@ -59,7 +59,8 @@ public class VFSManager : Singleton<VFSManager>
 		// Loading the same name twice makes Add throw.
 		string packageName = Path.GetFileNameWithoutExtension (filename);
 		VFSPackage newPackage = new VFSPackage ();
-		newPackage.Load (vfsFilePath, fullReadStream);
+		if (!newPackage.Load (vfsFilePath, fullReadStream))
+			return false;
 		packages.Add (packageName, newPackage);
 		Debug.Log (string.Format ("VFSManager LoadPackage file: pathname = {0} packageName = {1}", vfsFilePath , packageName));
 		return true;
