@@ -65,8 +65,10 @@ static public class VfsHelper
 		try
 		{
 			string dir = Path.GetDirectoryName(dst);
-			if (!BaseHelper.MakDirValid(dir))
+			if (!BaseHelper.MakDirValid(dir)) {
+				Resources.UnloadAsset(asset);
 				return false;
+			}
 			File.WriteAllBytes(dst, asset.bytes);
 
 			// A size mismatch after writing deletes the file and returns false.
@@ -124,9 +126,11 @@ static public class VfsHelper
 		GlobeVar.setCdnUrl(configNode.GetAttribute("cdnUrl"));
 		GlobeVar.v2GameId = configNode.GetAttribute("v2GameId");
 		GlobeVar.bugReportUrl = configNode.GetAttribute("bugReportUrl");
-		// GetAttribute gives "" for a missing attribute, and Convert.ToInt32("") throws a
-		// FormatException.
-		GlobeVar.bugMaxLen = Convert.ToInt32(configNode.GetAttribute("bugMaxLength"));
+		// GetAttribute gives "" for a missing attribute, which is not a number: the config is bad.
+		int bugMaxLen;
+		if (!int.TryParse(configNode.GetAttribute("bugMaxLength"), out bugMaxLen))
+			return false;
+		GlobeVar.bugMaxLen = bugMaxLen;
 		GlobeVar.noticeServerUrl = configNode.GetAttribute("noticeServerUrl");
 		return true;
 	}
