@@ -4,11 +4,11 @@ using System.IO.Compression;
 using System.Text;
 using Xunit;
 
-public class Issue2FileTests
+public class FileTests
 {
     static string TempDir()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "issue2_" + Guid.NewGuid().ToString("N"));
+        string dir = Path.Combine(Path.GetTempPath(), "filetests_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         return dir;
     }

@@ -7,7 +7,7 @@ using LuaInterface;
 using UnityEngine;
 using Xunit;
 
-public class Issue4LuaTests
+public class LuaTests
 {
     static object L(string expr)
     {
@@ -28,7 +28,7 @@ public class Issue4LuaTests
         TestWorld.Reset(false);
         var logs = new List<string>();
         Application.logMessageReceivedThreaded += (text, stack, type) => logs.Add(type + " " + text);
-        string sa = Issue4VfsResourceTests.TempDir();
+        string sa = VfsResourceTests.TempDir();
         Directory.CreateDirectory(sa + "/LuaScript");
         File.WriteAllText(sa + "/LuaScript/r.lua", "return 7, 'seven'");
         File.WriteAllText(sa + "/LuaScript/empty.lua", "");
@@ -70,7 +70,7 @@ public class Issue4LuaTests
         TestWorld.Reset(true);
         string boot = File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "LuaScript/Boot.lua"))
             + "\nfunction UpdateLua(e, d) BootElapsed, BootDelta = e, d end\n";
-        Issue4VfsResourceTests.WriteLuaScriptArchive(Issue4VfsResourceTests.Archive(1,
+        VfsResourceTests.WriteLuaScriptArchive(VfsResourceTests.Archive(1,
             "LuaScript/Boot.lua", boot, "LuaScript/r.lua", "return 'vfs'"));
         VFSManager.Ins.LoadAllPackage();
         LuaManager lua = LuaManager.Ins;

@@ -12,7 +12,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class Issue11Tests
+public class UiEffectsAndHelperTests
 {
     // UIHelper is internal to the game, as are the Lua bindings that call it.
     static object UI(string method, params object[] args) => typeof(LuaFunSet).Assembly.GetType("UIHelper").GetMethod(method).Invoke(null, args);
@@ -313,10 +313,10 @@ public class Issue11Tests
         Assert.Equal("K 2 y.", notice.strKey + " " + notice.GetArgsCount() + " " + notice.GetArgAt(1) + notice.GetArgAt(2) + ".");
         string picks = string.Concat(new[] { "x", "a;b;c", "a;b;c", "a;b;c", "a;b;c", "d", "d" }.Select(u => { GlobeVar.setCdnUrl(u); return GlobeVar.pickCdnUrl; }));
         GlobeVar.setCdnUrl("");
-        GlobeVar.SetParam("issue11", "1");
-        GlobeVar.SetParam("issue11", "2");
+        GlobeVar.SetParam("testParam", "1");
+        GlobeVar.SetParam("testParam", "2");
         GlobeVar.SetParam("", "3");
-        Assert.Equal("xbcabdd 2.", picks + " " + GlobeVar.GetParam("issue11") + GlobeVar.GetParam("") + GlobeVar.GetParam("none") + ".");
+        Assert.Equal("xbcabdd 2.", picks + " " + GlobeVar.GetParam("testParam") + GlobeVar.GetParam("") + GlobeVar.GetParam("none") + ".");
         var root = XmlReadHandle.ReadBytes(Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes("<r v=\"1\"><i a=\"u\"/></r>")).ToArray());
         Assert.Equal("1u.", root.GetAttribute("v") + root.FindChildByName("i").GetAttribute("a") + root.GetAttribute("no") + XmlReadHandle.GetAttribute(null, "v") + ".");
         Assert.True(XmlReadHandle.ReadString("<r") == null && XmlReadHandle.ReadFile("/no/such.xml") == null);

@@ -1,6 +1,6 @@
 using Xunit;
 
-public class Issue2VersionDataTests
+public class VersionDataTests
 {
     [Fact]
     public void LoadTakesFourNumbersAndRefusesAnythingElse()

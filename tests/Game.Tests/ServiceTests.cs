@@ -11,7 +11,7 @@ using SA.Android;
 using UnityEngine;
 using Xunit;
 
-public class Issue10ServiceTests
+public class ServiceTests
 {
     static void StartLua()
     {

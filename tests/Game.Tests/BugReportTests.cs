@@ -10,7 +10,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-public class Issue6BugReportTests
+public class BugReportTests
 {
     class ParseProbe : BugReport
     {

@@ -1,7 +1,7 @@
 using game_server;
 using Xunit;
 
-public class Issue2CmdBaseTests
+public class CmdBaseTests
 {
     [Fact]
     public void MessageRoundTripsAndFailuresGiveNullOrDefault()

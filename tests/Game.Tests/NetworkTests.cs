@@ -12,13 +12,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class Issue7NetworkTests : IDisposable
+public class NetworkTests : IDisposable
 {
     const long HOUR_MS = 3600 * 1000;
     readonly List<object[]> disconnects = new List<object[]>();
     readonly Eventer.Listener onDisconnect;
 
-    public Issue7NetworkTests()
+    public NetworkTests()
     {
         TestWorld.Reset(releaseMode: false);
         onDisconnect = Eventer.Listen("NetworkDisconnect", args => disconnects.Add(args));

@@ -7,7 +7,7 @@ using SA.IOSNative.StoreKit;
 using UnityEngine;
 using Xunit;
 
-public class Issue8SdkLoginPayTests
+public class SdkLoginPayTests
 {
     static void Boot()
     {

@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-public class Issue3BootTests
+public class BootTests
 {
     [Fact]
     public void DevelopmentModeRunsBootLuaFromStreamingAssets()

@@ -8,7 +8,7 @@ using IM.Zego.AVRoom.Utils;
 using UnityEngine;
 using Xunit;
 
-public class Issue9VoiceTests
+public class VoiceTests
 {
     // A fresh boot with Lua running, both voice SDKs forgotten and VoiceManager not yet initialized.
     static VoiceManager Start()

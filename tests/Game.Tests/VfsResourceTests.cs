@@ -8,7 +8,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-public class Issue4VfsResourceTests
+public class VfsResourceTests
 {
     // An archive as VfsPackage reads it: header size, encrypt flag, count, then per entry name
     // length, name, size, data; names and data XOR 0x7F when the flag is on.

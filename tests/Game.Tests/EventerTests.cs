@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-public class Issue2EventerTests
+public class EventerTests
 {
     class ScopeOwner : MonoBehaviourEx
     {
@@ -31,22 +31,22 @@ public class Issue2EventerTests
         EngineLoop.Reset();
         ScopeOwner a = new GameObject("a").AddComponent<ScopeOwner>();
         ScopeOwner b = new GameObject("b").AddComponent<ScopeOwner>();
-        a.ListenTo("Issue2Evt");
-        b.ListenTo("Issue2Evt");
+        a.ListenTo("TestEvt");
+        b.ListenTo("TestEvt");
 
-        Eventer.Fire("Issue2Evt", 7);
+        Eventer.Fire("TestEvt", 7);
         Assert.Equal(new object[] { 7 }, a.got);
         Assert.Equal(new object[] { 7 }, b.got);
 
         a.Clear();
-        Eventer.Fire("Issue2Evt", 8);
+        Eventer.Fire("TestEvt", 8);
         Assert.Equal(new object[] { 7 }, a.got);
         Assert.Equal(new object[] { 7, 8 }, b.got);
 
         Object.Destroy(b.gameObject);
         EngineLoop.Step();
         Assert.True(b.destroyedEx);
-        Eventer.Fire("Issue2Evt", 9);
+        Eventer.Fire("TestEvt", 9);
         Assert.Equal(new object[] { 7, 8 }, b.got);
     }
 
@@ -57,18 +57,18 @@ public class Issue2EventerTests
         EventScope late = new EventScope();
         int lateCalls = 0;
         int calls = 0;
-        scope.Listen("Issue2Nested", args =>
+        scope.Listen("TestNested", args =>
         {
             calls++;
-            late.Listen("Issue2Nested", _ => lateCalls++);
+            late.Listen("TestNested", _ => lateCalls++);
             scope.ClearEvent();
         });
-        scope.Listen("Issue2Nested", args => calls++);
+        scope.Listen("TestNested", args => calls++);
 
-        Eventer.Fire("Issue2Nested");
+        Eventer.Fire("TestNested");
         Assert.Equal(1, calls);
         Assert.Equal(0, lateCalls);
-        Eventer.Fire("Issue2Nested");
+        Eventer.Fire("TestNested");
         Assert.Equal(1, calls);
         Assert.Equal(1, lateCalls);
         late.ClearEvent();
