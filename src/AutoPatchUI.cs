@@ -193,9 +193,8 @@ public class AutoPatchUI : MonoBehaviourEx
     void OnCdnPatchFileInvalid(object[] args)
     {
         if (!IsLoaded()) return;
-        var str = string.Format("服务器版本文件无效,无法进行版本更新\n本地版本{0}, 服务器版本{1}"
+        Hint.text = string.Format("服务器版本文件无效,无法进行版本更新\n本地版本{0}, 服务器版本{1}"
             , GlobeVar.localVersion.ToString(), GlobeVar.serverVersion.ToString());
-        Hint.text = str;
     }
 
     /// <summary>
@@ -205,9 +204,8 @@ public class AutoPatchUI : MonoBehaviourEx
     void OnVersionNeedInstallNewBinary(object[] args)
     {
         if (!IsLoaded()) return;
-        string str = string.Format("与服务器版本不一致，请安装新版本\n本地版本{0}, 服务器版本{1}"
+        Hint.text = string.Format("与服务器版本不一致，请安装新版本\n本地版本{0}, 服务器版本{1}"
             , GlobeVar.binaryVersion.ToString(), GlobeVar.serverVersion.ToString());
-        Hint.text = str;
         installUrl = args[0] as string;
         if (InstallNewBinaryBtn != null)
         {
@@ -266,13 +264,11 @@ public class AutoPatchUI : MonoBehaviourEx
     {
         if (sz > 1024 * 1024)
         {
-            float mbSize = sz / (1024 * 1024);
-            return string.Format("{0:N2}M", mbSize);
+            return string.Format("{0:N2}M", sz / (1024 * 1024));
         }
         else if (sz > 1024)
         {
-            var ktanum = sz / 1024;
-            return string.Format("{0:N2}K", ktanum);
+            return string.Format("{0:N2}K", sz / 1024);
         }
         return string.Format("{0:N2}B", sz);
     }
