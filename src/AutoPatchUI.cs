@@ -96,7 +96,7 @@ public class AutoPatchUI : MonoBehaviourEx
         }
 
         //实例化资源
-        var UIRoot = UnityEngine.Object.Instantiate(uiPrefab) as GameObject;
+        var UIRoot = UnityEngine.Object.Instantiate(uiPrefab);
         if (UIRoot == null)
         {
             Log.Error("AutoPatchUI2 Load Prefab: {0} Fail!", "UILayout/AutoPatch/Internal/Loading/PanelAutoPatch");
