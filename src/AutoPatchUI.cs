@@ -390,15 +390,15 @@ public class AutoPatchUI : MonoBehaviourEx
     void OnGameVersionInitFailed(object[] args)
     {
         var closeCode = (int)args[0];
-        if (closeCode == 1)
+        if (closeCode == VersionInitErrorCode.DATA_BAD)
         {
             guiHintContent = "游戏数据异常，请重新安装游戏";
         }
-        else if (closeCode == 2)
+        else if (closeCode == VersionInitErrorCode.SPACE_NOT_ENOUGH)
         {
             guiHintContent = "存储空间不足，请清理后重启游戏";
         }
-        else if (closeCode == 3)
+        else if (closeCode == VersionInitErrorCode.ENV_CHECK_FAIL)
         {
             guiHintContent = "运行环境检测失败，请尝试重新安装游戏";
         }

@@ -33,7 +33,7 @@ public class ReleaseFileProcedure : MonoBehaviour
             else
             {
                 Debug.LogError(string.Format("Release File {0} Fail!", file.internalAssetPath));
-                Eventer.Fire("GameVersionInitFailed", 1);
+                Eventer.Fire("GameVersionInitFailed", VersionInitErrorCode.DATA_BAD);
                 SDKSender.SendSDKCommand("EventPoint","GAME_UNPACK_FAIL");
                 Clear();
                 yield break;
