@@ -227,11 +227,11 @@ public class AutoPatchServer : MonoBehaviourEx
 		{
 			PatchFileTask task = tasks[i];
 			Eventer.Fire("NewVersionBatchDownload", GlobeVar.localVersion, task.version);
-			bool taksSucc = false;
-			yield return StartCoroutine(DownloadPatchFile(task, delegate(bool succ) { taksSucc = succ; }));
+			bool taskSucc = false;
+			yield return StartCoroutine(DownloadPatchFile(task, delegate(bool succ) { taskSucc = succ; }));
 			// A write failure has already fired its event inside DownloadPatchFile; stop without
 			// advancing the version.
-			if (false == taksSucc) yield break;
+			if (false == taskSucc) yield break;
 			// The local version advances only after this task succeeds, so the event above still
 			// names the version before it.
 			GlobeVar.localVersion.SetValue(task.version);
