@@ -153,8 +153,7 @@ public class AutoPatchServer : MonoBehaviourEx
 	{
 		SecurityElement root = XmlReadHandle.ReadString(xmlString);
 		VersionData localVersion = GlobeVar.localVersion.Clone();
-		List<PatchFileTask> tasks = PatchAssist.GetPatchTasks(localVersion, GlobeVar.serverVersion, root);
-		return tasks;
+		return PatchAssist.GetPatchTasks(localVersion, GlobeVar.serverVersion, root);
 
 	}
 
