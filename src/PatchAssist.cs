@@ -175,12 +175,12 @@ public static class PatchAssist
         foreach (string filepath in files)
         {
             string filename = System.IO.Path.GetFileNameWithoutExtension(filepath);
-            VersionData newVesion = new VersionData(0, 0, 0, 0);
-            if (!newVesion.Load(filename))
+            VersionData fileVersion = new VersionData(0, 0, 0, 0);
+            if (!fileVersion.Load(filename))
             {
                 continue;
             }
-            if (newVesion.IsMajorVersion())
+            if (fileVersion.IsMajorVersion())
             {
                 continue;
             }
