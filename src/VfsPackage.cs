@@ -120,8 +120,8 @@ public class VFSPackage
 		BinaryReader br = new BinaryReader(f);
 		int headerSize = br.ReadInt32();
 		encrypt = br.ReadInt32();
-		int num = br.ReadInt32();
-		for (int i = 0; i < num; ++i)
+		int entryCount = br.ReadInt32();
+		for (int i = 0; i < entryCount; ++i)
 		{
 			//读取名字
 			int len = br.ReadInt32();
