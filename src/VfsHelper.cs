@@ -72,9 +72,9 @@ static public class VfsHelper
 			File.WriteAllBytes(dst, asset.bytes);
 
 			// A size mismatch after writing deletes the file and returns false.
-			long wantedSize = (long)asset.bytes.Length;
+			long wantedSize = asset.bytes.Length;
 			FileInfo fileinfo = new FileInfo (dst);
-			long realSize = (long)fileinfo.Length;
+			long realSize = fileinfo.Length;
 			if (wantedSize != realSize) {
 				ret = false;
 				BaseHelper.ForceDeleteFile (dst);

@@ -85,7 +85,7 @@ public class VFSPackage
 
 				byte[] buff = new byte[node.size];
 				f.Seek(node.offset, SeekOrigin.Begin);
-				f.Read(buff, 0, (int)node.size);
+				f.Read(buff, 0, node.size);
 				f.Close();
 				// In offset mode the stored bytes are decoded again on every read.
 				VfsHelper.XorBuff(ref buff, encrypt);
