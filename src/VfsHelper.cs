@@ -190,7 +190,6 @@ static public class VfsHelper
 		if (ext.Length > 0)
 			path = path.Substring (0, path.Length - ext.Length);
 		string resPath = string.Format ("BinaryData/{0}", path);
-		TextAsset asset = Resources.Load (resPath) as TextAsset;
-		return asset;
+		return Resources.Load (resPath) as TextAsset;
 	}
 }

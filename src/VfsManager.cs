@@ -91,8 +91,7 @@ public class VFSManager : Singleton<VFSManager>
 	public void UnloadAllPackage()
 	{
 		foreach (KeyValuePair<string, VFSPackage> item in packages) {
-			VFSPackage pak = item.Value;
-			pak.Unload();
+			item.Value.Unload();
 		}
 		packages.Clear ();
 	}
