@@ -70,7 +70,7 @@ public class VFSManager : Singleton<VFSManager>
 	{
 		// Clears first so a reload does not hit duplicate keys.
 		UnloadAllPackage ();
-		BDFileInfo[] vfsFiles = BDFileDef.GetFilesByType (1);
+		BDFileInfo[] vfsFiles = BDFileDef.GetFilesByType (BDFileInfo.TYPE_STREAM);
 		Debug.Log ("LoadAllPackage =================================== file count = " + vfsFiles.Length);
 		for (int i = 0; i < vfsFiles.Length; ++i) {
 			LoadPackage (DirDefine.DOCUMENT_DIR, vfsFiles [i].documentPathname , vfsFiles[i].fullReadStream);
