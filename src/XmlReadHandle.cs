@@ -60,8 +60,8 @@ static public class XmlReadHandle {
 
 	static public System.Xml.XmlElement AddChildElement (this System.Xml.XmlElement parent, string name)
 	{
-		System.Xml.XmlElement return_var = parent.OwnerDocument.CreateElement (name);
-		parent.AppendChild (return_var);
-		return return_var;
+		System.Xml.XmlElement child = parent.OwnerDocument.CreateElement (name);
+		parent.AppendChild (child);
+		return child;
 	}
 }
