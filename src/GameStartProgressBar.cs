@@ -66,8 +66,8 @@ public class GameStartProgressBar : MonoBehaviourEx
         var newvalue = Mathf.Clamp(value, 0, 1);
         if (progressBar != null)
         {
-            var com = progressBar.GetComponent<Slider>();
-            if (com != null) com.value = newvalue;
+            var slider = progressBar.GetComponent<Slider>();
+            if (slider != null) slider.value = newvalue;
         }
     }
 
