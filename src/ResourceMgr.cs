@@ -107,9 +107,9 @@ public class ResourceMgr : MonoBehaviourSingleton<ResourceMgr>
     bool IsCurrentVersionPatchFile(string filename)
     {
         VersionData version = new VersionData(0, 0, 0, 0);
-        string _filename = System.IO.Path.GetFileName(filename); // 去掉路径，只保留文件名
+        string nameOnly = System.IO.Path.GetFileName(filename); // 去掉路径，只保留文件名
 
-        if (!version.Load(_filename))
+        if (!version.Load(nameOnly))
         {
             return false;
         }
