@@ -3,7 +3,7 @@ using LuaInterface;
 using UnityEngine;
 
 /// <summary>
-/// Owns the single LuaState. LuaFunSet handles and recentLoadedChunck belong to it and must be
+/// Owns the single LuaState. LuaFunSet handles and recentLoadedChunk belong to it and must be
 /// re-fetched after Init replaces it.
 /// </summary>
 public class LuaManager : Singleton<LuaManager>
@@ -16,7 +16,7 @@ public class LuaManager : Singleton<LuaManager>
     private object[] updateParam = new object[2];
     private object[] indexParam = new object[1];
 
-    private LuaFunction recentLoadedChunck;
+    private LuaFunction recentLoadedChunk;
 
     private float lastTime;
 
@@ -39,7 +39,7 @@ public class LuaManager : Singleton<LuaManager>
             // UpdateLua stops calling into it until StartLua runs again.
             luaState.Close();
             updateFunction = null;
-            recentLoadedChunck = null;
+            recentLoadedChunk = null;
             // Boot.lua has not run in the new state yet, so LuaFunSet only re-binds here and fires
             // nothing.
             luaState = new LuaState();
@@ -66,13 +66,13 @@ public class LuaManager : Singleton<LuaManager>
 
     public void DisposeChunk(LuaFunction func)
     {
-        // recentLoadedChunck is always disposed. When func is that same chunk it is not disposed a
+        // recentLoadedChunk is always disposed. When func is that same chunk it is not disposed a
         // second time.
-        bool bypassDispose = (func == recentLoadedChunck);
-        if (recentLoadedChunck != null)
+        bool bypassDispose = (func == recentLoadedChunk);
+        if (recentLoadedChunk != null)
         {
-            recentLoadedChunck.Dispose();
-            recentLoadedChunck = null;
+            recentLoadedChunk.Dispose();
+            recentLoadedChunk = null;
         }
         if (!bypassDispose && func != null)
         {
@@ -95,8 +95,8 @@ public class LuaManager : Singleton<LuaManager>
             if (luaCodeBytes != null)
             {
                 // Kept so DisposeChunk can release it later.
-                recentLoadedChunck = luaState.LoadBuffer(luaCodeBytes, shortName);
-                return recentLoadedChunck;
+                recentLoadedChunk = luaState.LoadBuffer(luaCodeBytes, shortName);
+                return recentLoadedChunk;
             }
         }
         else
@@ -105,8 +105,8 @@ public class LuaManager : Singleton<LuaManager>
             // An empty file is treated like a missing one and yields null.
             if (!string.IsNullOrEmpty(luaCodeStr))
             {
-                recentLoadedChunck = luaState.LoadString(luaCodeStr, shortName);
-                return recentLoadedChunck;
+                recentLoadedChunk = luaState.LoadString(luaCodeStr, shortName);
+                return recentLoadedChunk;
             }
         }
         return null;
