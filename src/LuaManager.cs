@@ -87,9 +87,9 @@ public class LuaManager : Singleton<LuaManager>
 
         // This flag is the negation of BuildSetting.ReleaseMode: the VFS branch runs when
         // ReleaseMode is true, streaming assets when it is false.
-        bool inReleaseMode = !BuildSetting.ReleaseMode;
+        bool useStreamingAssets = !BuildSetting.ReleaseMode;
 
-        if (!inReleaseMode)
+        if (!useStreamingAssets)
         {
             byte[] luaCodeBytes = Singleton<VFSManager>.Ins.ReadBytes(realLuaPath);
             if (luaCodeBytes != null)
@@ -117,9 +117,9 @@ public class LuaManager : Singleton<LuaManager>
         string realLuaPath = LUA_SCRIPT_ROOT + filename;
         string shortName = Path.GetFileName(filename);
 
-        bool inReleaseMode = !BuildSetting.ReleaseMode;
+        bool useStreamingAssets = !BuildSetting.ReleaseMode;
 
-        if (!inReleaseMode)
+        if (!useStreamingAssets)
         {
             byte[] luaCodeBytes = Singleton<VFSManager>.Ins.ReadBytes(realLuaPath);
             if (luaCodeBytes != null)
