@@ -34,8 +34,7 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
         {
             path_head = "DetectiveGame";
         }
-        string res_path = string.Format("{0}/{1}", path_head, path);
-        return res_path;
+        return string.Format("{0}/{1}", path_head, path);
     }
     void OnEnable()
     {
