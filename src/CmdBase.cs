@@ -21,8 +21,7 @@ public class CmdBase
             // Callers get null instead of an exception when serialization fails.
             return null;
         }
-        byte[] tmpBuf = stream.ToArray();
-        return tmpBuf;
+        return stream.ToArray();
     }
 
     /// <summary>
@@ -40,8 +39,7 @@ public class CmdBase
         System.IO.MemoryStream newStream = new System.IO.MemoryStream(data, 0, len);
         try
         {
-            T tmp = ProtoBuf.Serializer.Deserialize<T>(newStream);
-            return tmp;
+            return ProtoBuf.Serializer.Deserialize<T>(newStream);
         }
         catch (System.Exception)
         {
