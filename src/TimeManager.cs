@@ -26,9 +26,7 @@ public class TimeManager : Singleton<TimeManager> {
     /// milliseconds.
     /// </summary>
     public static long ParseDateTimeToMSTick(DateTime date) {
-        DateTime starttime = StartTime;
-        long interval = (long)(date - starttime).TotalMilliseconds;
-        return interval;
+        return (long)(date - StartTime).TotalMilliseconds;
     }
     private static DateTime StartTime {
         get {
