@@ -3,7 +3,7 @@ using System;
 using LuaInterface;
 
 public class TimeManager : Singleton<TimeManager> {
-    private const int STAMP_START_YAER = 1970;
+    private const int STAMP_START_YEAR = 1970;
     private const int STAMP_START_MONTH = 1;
     private const int STAMP_START_DAY = 1;
 
@@ -30,7 +30,7 @@ public class TimeManager : Singleton<TimeManager> {
     }
     private static DateTime StartTime {
         get {
-            return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(STAMP_START_YAER, STAMP_START_MONTH, STAMP_START_DAY));
+            return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(STAMP_START_YEAR, STAMP_START_MONTH, STAMP_START_DAY));
         }
     }
     public void UpdateServerTick(long serverTick) {
