@@ -40,10 +40,10 @@ public class TimeManager : Singleton<TimeManager> {
 
     public long NowTickInMS {
         get {
-            long delta = ParseDateTimeToMSTick(DateTime.Now);
+            long clientNow = ParseDateTimeToMSTick(DateTime.Now);
             // Server tick plus the local time elapsed since the last sync. For example, server
             // 1,000,000 synced at client 5,000, now client 8,000, gives 1,003,000.
-            return delta - clientBaseTime + serverBaseTime;
+            return clientNow - clientBaseTime + serverBaseTime;
         }
     }
     /// <summary>
