@@ -13,10 +13,10 @@ public class ShutdownAssist {
         // Names are collected first, in reverse index order, because unloading is asynchronous and
         // changes the scene list.
         List<string> allScene = new List<string>();
-        int curScene = SceneManager.sceneCount;
+        int sceneCount = SceneManager.sceneCount;
         // The scene at index 0 is always kept.
-        if (curScene > 1) {
-            for (int i = curScene - 1; i > 0; --i) {
+        if (sceneCount > 1) {
+            for (int i = sceneCount - 1; i > 0; --i) {
                 Scene sc = SceneManager.GetSceneAt(i);
                 allScene.Add(sc.name);
             }
