@@ -181,17 +181,17 @@ public static class SystemUtils
     /// </summary>
     public static string GetClipBoardString()
     {
-        using (AndroidJavaClass unityPlayer = new AndroidJavaClass(JAVA_UTILS_NAME))
+        using (AndroidJavaClass javaUtils = new AndroidJavaClass(JAVA_UTILS_NAME))
         {
-            return unityPlayer.CallStatic<string>("getClipboardString");
+            return javaUtils.CallStatic<string>("getClipboardString");
         }
     }
 
     public static void SetClipBoardString(string content)
     {
-        using (AndroidJavaClass unityPlayer = new AndroidJavaClass(JAVA_UTILS_NAME))
+        using (AndroidJavaClass javaUtils = new AndroidJavaClass(JAVA_UTILS_NAME))
         {
-            unityPlayer.CallStatic("setClipboardString", content);
+            javaUtils.CallStatic("setClipboardString", content);
         }
     }
 }
