@@ -43,14 +43,14 @@ public class DownloadManager : MonoBehaviourSingleton<DownloadManager>
     /// <summary>
     /// 此方法,url将会附带上时间戳,不产生缓存,小文件下载推荐使用
     /// </summary>
-    public void Download(string url0, DownloadCallback callback, bool useCDNCache = false)
+    public void Download(string baseUrl, DownloadCallback callback, bool useCDNCache = false)
     {
-        // Adds the current tick count as a query string so caches are skipped. This assumes url0
+        // Adds the current tick count as a query string so caches are skipped. This assumes baseUrl
         // has no query string of its own.
-        var url = string.Format("{0}?t={1}", url0, DateTime.UtcNow.Ticks);
+        var url = string.Format("{0}?t={1}", baseUrl, DateTime.UtcNow.Ticks);
         if (useCDNCache)
         {
-            url = url0;
+            url = baseUrl;
         }
 
         Log.Logic("DownloadManager Add:{0}", url);
@@ -58,24 +58,24 @@ public class DownloadManager : MonoBehaviourSingleton<DownloadManager>
         task.callback = callback;
         // Stores the URL without the timestamp so callbacks and logs can match it to the URL the
         // caller passed.
-        task.url = url0;
+        task.url = baseUrl;
         task.request = UnityWebRequest.Get(url);
         task.request.Send();
         tasks.Add(task);
     }
 
-    public void DownloadByWWW(string url0, DownloadWWWCallback callback, bool useCDNCache = false)
+    public void DownloadByWWW(string baseUrl, DownloadWWWCallback callback, bool useCDNCache = false)
     {
-        var url = string.Format("{0}?t={1}", url0, DateTime.UtcNow.Ticks);
+        var url = string.Format("{0}?t={1}", baseUrl, DateTime.UtcNow.Ticks);
         if (useCDNCache)
         {
-            url = url0;
+            url = baseUrl;
         }
 
         Log.Logic("DownloadManager Add:{0}", url);
         var task = new DownloadTask();
         task.wwwcallback = callback;
-        task.url = url0;
+        task.url = baseUrl;
         task.www = new WWW(url);
         tasks.Add(task);
     }
