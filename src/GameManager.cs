@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
             // when the config failed.
             yield return ResourceMgr.Ins.LoadAutoPatch();
             // 初始化config失败
-            if (initRetCode != 0)
+            if (initRetCode != VersionInitErrorCode.OK)
             {
                 Log.Error("GameVersionInitFailed:{0}", initRetCode);
                 Eventer.Fire("GameVersionInitFailed", initRetCode);
