@@ -27,17 +27,17 @@ public class MemoryProfilerBehaviour : MonoBehaviourEx
 
             if (LogDotNetObjectHoldByLua || LogGameObjectsHoldByLua || LogRegistryObjects)
             {
-                ObjectTranslator ot = ObjectTranslator.FromState(L);
+                ObjectTranslator translator = ObjectTranslator.FromState(L);
 
                 if (LogDotNetObjectHoldByLua)
                 {
-                    Debug.Log(".NET objects held by Lua: " + ot.objects.Count);
+                    Debug.Log(".NET objects held by Lua: " + translator.objects.Count);
                 }
 
                 if (LogGameObjectsHoldByLua)
                 {
                     List<string> names = new List<string>();
-                    foreach (object obj in ot.objects.Values)
+                    foreach (object obj in translator.objects.Values)
                     {
                         GameObject go = obj as GameObject;
                         if (go != null)
