@@ -101,7 +101,7 @@ public class AutoPatchServer : MonoBehaviourEx
 			object[] args = new object[] { url };
 			// 1 means still pending; the download callback replaces it with 0 (success), -2 (write
 			// failure) or -1 (other failure).
-			int result = 1;
+			int result = DownloadState.DS_DOWNLOADING;
 			MonoBehaviourSingleton<DownloadManager>.Ins.DownloadByWWW(
 				url,
 				delegate(byte[] data, string error, string _url)
@@ -111,11 +111,11 @@ public class AutoPatchServer : MonoBehaviourEx
 				true);
 
 			// Polls once per frame until the download callback has set a result.
-			while (result == 1)
+			while (result == DownloadState.DS_DOWNLOADING)
 				yield return null;
 
 			//已下载到md5列表中的文件,解包并校验,此时文件要么已populate,要么为空
-			if (result == 0)
+			if (result == DownloadState.DS_OK)
 			{
 				Log.Logic("补丁包下载成功: {0}", url);
 				Eventer.Fire("DownloadingFileDone", args);
@@ -123,7 +123,7 @@ public class AutoPatchServer : MonoBehaviourEx
 				yield break;
 			}
 			//文件写入失败是不能继续的继续要么覆盖了磁盘空间,要么修改了只读文件
-			if (result == -2)
+			if (result == DownloadState.DS_WRITE_FILE_FAIL)
 			{
 				Log.Error("补丁包写入失败: {0}", url);
 				Eventer.Fire("DownloadFileWriteError", args);
@@ -131,7 +131,7 @@ public class AutoPatchServer : MonoBehaviourEx
 				yield break;
 			}
 			//未知错误情况时, 重试
-			if (result == -1)
+			if (result == DownloadState.DS_DOWNLOAD_FAIL)
 			{
 				Log.Error("补丁包下载失败: {0}", url);
 				yield return new WaitForSeconds(1);

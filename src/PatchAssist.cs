@@ -286,15 +286,15 @@ public static class PatchFileUpdate
 
     public static int _patchFileDownload(string error, string url, byte[] data)
     {
-        int ret = 0;
+        int ret = DownloadState.DS_OK;
         if (error != null)
         {
-            ret = -1;
+            ret = DownloadState.DS_DOWNLOAD_FAIL;
             Debug.LogError(string.Format("Download Fail: {0}, {1}", url, error));
         }
         else
         {
-            ret = 0;
+            ret = DownloadState.DS_OK;
             // 文件写入本地缓存
             BaseHelper.MakDirValid(DirDefine.PATCH_DL_CACHE);
             string localFilepath = CombineLocalPatchFilepath(url);
@@ -305,12 +305,12 @@ public static class PatchFileUpdate
                 System.IO.FileInfo fileInfo = new System.IO.FileInfo(localFilepath);
                 if (data.Length != fileInfo.Length)
                 {
-                    ret = -2;
+                    ret = DownloadState.DS_WRITE_FILE_FAIL;
                 }
             }
             catch (System.Exception)
             {
-                ret = -2;
+                ret = DownloadState.DS_WRITE_FILE_FAIL;
             }
         }
         return ret;
