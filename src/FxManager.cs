@@ -21,7 +21,7 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
 
     /// <summary>
     /// Per-type starting value for canvas sortingOrder, indexed by FxType: TimeFx layers count up
-    /// from 25000, SlotFiftFx from 15000. Must have at least FXMAX entries because resetFlags
+    /// from 25000, SlotGiftFx from 15000. Must have at least FXMAX entries because resetFlags
     /// reads one per type.
     /// </summary>
     static public int[] FxBaseLine = {25000, 15000};
@@ -213,7 +213,7 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
 
     public FxBase PlaySlotGiftFx(string resource, string sourceTagName, string targetTagName, float timeLen, float scale, int priority)
     {
-        if (!checkFxTypeValid(FxType.SlotFiftFx, priority))
+        if (!checkFxTypeValid(FxType.SlotGiftFx, priority))
         {
             return null;
         }
@@ -222,7 +222,7 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
         {
             return null;
         }
-        int index = (int)FxType.SlotFiftFx;
+        int index = (int)FxType.SlotGiftFx;
         setGameObjectCanvasLayer(fxPrefab, ref fxOrder[index]);
         SlotGiftFx timeFx = new SlotGiftFx();
         timeFx.Init(priority, fxPrefab, sourceTagName, targetTagName, timeLen);

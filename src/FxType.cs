@@ -3,7 +3,7 @@ using UnityEngine;
 public enum FxType : int
 {
     TimeFx = 0,
-    SlotFiftFx = 1,
+    SlotGiftFx = 1,
     /// <summary>
     /// FXMAX comes after the last type (value 2), so it works as the count.
     /// </summary>

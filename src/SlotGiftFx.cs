@@ -33,7 +33,7 @@ public class SlotGiftFx : FxBase
 
     public void Init(int _priority, GameObject _effect, string sourceTagName, string targetTagName, float _duration = 0)
     {
-        fxType = FxType.SlotFiftFx;
+        fxType = FxType.SlotGiftFx;
         base.Init(_priority, _effect);
         duration = _duration;
         sourceTagObject = FxManager.Ins.FindInUIRoot(sourceTagName);
