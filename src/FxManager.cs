@@ -119,28 +119,28 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
         GameObject template = null;
         if (!fxTemplate.TryGetValue(resource, out template))
         {
-            GameObject resButton = ResourceMgr.Load<GameObject>(resource);
-            if (resButton == null)
+            GameObject prefab = ResourceMgr.Load<GameObject>(resource);
+            if (prefab == null)
             {
                 return null;
             }
-            template = GameObject.Instantiate(resButton, templatePosition, Quaternion.identity, gameObject.transform) as GameObject;
+            template = GameObject.Instantiate(prefab, templatePosition, Quaternion.identity, gameObject.transform) as GameObject;
             template.transform.SetParent(gameObject.transform);
             template.SetActive(false);
             fxTemplate.Add(resource, template);
         }
-        GameObject obj = GameObject.Instantiate(template, Vector3.zero, Quaternion.identity, gameObject.transform) as GameObject;
+        GameObject clone = GameObject.Instantiate(template, Vector3.zero, Quaternion.identity, gameObject.transform) as GameObject;
         // Returns null if the singleton was cleared during instantiation, leaving the clone
         // already created.
         if (MonoBehaviourSingleton<FxManager>.instance == null)
         {
             return null;
         }
-        obj.SetActive(true);
-        obj.transform.SetParent(gameObject.transform);
-        obj.transform.localPosition = new Vector3(0f, 0f, 0f);
-        obj.transform.localScale = new Vector3(scale, scale, scale);
-        return obj;
+        clone.SetActive(true);
+        clone.transform.SetParent(gameObject.transform);
+        clone.transform.localPosition = new Vector3(0f, 0f, 0f);
+        clone.transform.localScale = new Vector3(scale, scale, scale);
+        return clone;
     }
 
     /// <summary>
@@ -198,15 +198,15 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
         {
             return null;
         }
-        GameObject fxPrefab = createFxObj(parent, resource, scale);
-        if (fxPrefab == null)
+        GameObject fxObj = createFxObj(parent, resource, scale);
+        if (fxObj == null)
         {
             return null;
         }
         int index = (int)FxType.TimeFx;
-        setGameObjectCanvasLayer(fxPrefab, ref fxOrder[index]);
+        setGameObjectCanvasLayer(fxObj, ref fxOrder[index]);
         TimeFx timeFx = new TimeFx();
-        timeFx.Init(priority, fxPrefab, timeLen);
+        timeFx.Init(priority, fxObj, timeLen);
         fxSets[index].Add(timeFx, false);
         return timeFx;
     }
@@ -217,17 +217,17 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
         {
             return null;
         }
-        GameObject fxPrefab = createFxObj(null, resource, scale);
-        if (fxPrefab == null)
+        GameObject fxObj = createFxObj(null, resource, scale);
+        if (fxObj == null)
         {
             return null;
         }
         int index = (int)FxType.SlotGiftFx;
-        setGameObjectCanvasLayer(fxPrefab, ref fxOrder[index]);
-        SlotGiftFx timeFx = new SlotGiftFx();
-        timeFx.Init(priority, fxPrefab, sourceTagName, targetTagName, timeLen);
-        fxSets[index].Add(timeFx, false);
-        return timeFx;
+        setGameObjectCanvasLayer(fxObj, ref fxOrder[index]);
+        SlotGiftFx slotGiftFx = new SlotGiftFx();
+        slotGiftFx.Init(priority, fxObj, sourceTagName, targetTagName, timeLen);
+        fxSets[index].Add(slotGiftFx, false);
+        return slotGiftFx;
     }
 
     protected void resetFlags()
