@@ -124,12 +124,12 @@ public class FxManager : MonoBehaviourSingleton<FxManager>
             {
                 return null;
             }
-            template = GameObject.Instantiate(prefab, templatePosition, Quaternion.identity, gameObject.transform) as GameObject;
+            template = GameObject.Instantiate(prefab, templatePosition, Quaternion.identity, gameObject.transform);
             template.transform.SetParent(gameObject.transform);
             template.SetActive(false);
             fxTemplate.Add(resource, template);
         }
-        GameObject clone = GameObject.Instantiate(template, Vector3.zero, Quaternion.identity, gameObject.transform) as GameObject;
+        GameObject clone = GameObject.Instantiate(template, Vector3.zero, Quaternion.identity, gameObject.transform);
         // Returns null if the singleton was cleared during instantiation, leaving the clone
         // already created.
         if (MonoBehaviourSingleton<FxManager>.instance == null)
