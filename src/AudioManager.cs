@@ -94,7 +94,7 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager>
         if (AudioManager.instance != null)
         {
             var prefab = ResourceMgr.Load<GameObject>(prefix + FX_PREFAB_NAME);
-            GameObject fxAudio = (GameObject)GameObject.Instantiate(prefab, AudioManager.instance.transform);
+            GameObject fxAudio = GameObject.Instantiate(prefab, AudioManager.instance.transform);
 
             StartCoroutine(DelayedCallback(time + DELAY_TIME, ()=> {
                 // Unity's null check is also false for an object already destroyed by the cap
@@ -107,8 +107,7 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager>
             // This caps live sound objects at TIME_AUDIO_LENGTH. The oldest one is destroyed
             // early, which cuts off its sound.
             if (timeFxAudioList.Count >= TIME_AUDIO_LENGTH) {
-                GameObject de = timeFxAudioList.Dequeue();
-                Destroy(de);
+                Destroy(timeFxAudioList.Dequeue());
             }
             timeFxAudioList.Enqueue(fxAudio);
 
