@@ -175,7 +175,6 @@ public class AnimationUtils
         if (go == null) return false;
         Animator anim = go.GetComponent<Animator>();
         if (anim == null) return false;
-        bool isInitialed = anim.isInitialized;
-        return isInitialed;
+        return anim.isInitialized;
     }
 }
