@@ -71,8 +71,7 @@ public class AlphaWriterEffect : MonoBehaviour
 
             // The hidden tail stays in the string but is coloured fully transparent, so line
             // layout does not shift as letters appear.
-            string text = string.Format ("{0}<color=#00000000>{1}</color>", words.Substring (0, nextChar), words.Substring (nextChar));
-            mText.text = text;
+            mText.text = string.Format ("{0}<color=#00000000>{1}</color>", words.Substring (0, nextChar), words.Substring (nextChar));
 
             timer += Time.deltaTime;
         }
