@@ -181,10 +181,10 @@ class UIHelper
             return;
         }
 
-        BttonPressAndUp tb = go.GetComponent<BttonPressAndUp>();
-        if (tb != null)
+        BttonPressAndUp pressAndUp = go.GetComponent<BttonPressAndUp>();
+        if (pressAndUp != null)
         {
-            tb.onPress = luaCallBackHandle;
+            pressAndUp.onPress = luaCallBackHandle;
         }
     }
 
@@ -196,13 +196,13 @@ class UIHelper
             return;
         }
 
-        Toggle tb = go.GetComponent<Toggle>();
-        if (tb != null)
+        Toggle toggle = go.GetComponent<Toggle>();
+        if (toggle != null)
         {
-            tb.onValueChanged.AddListener((bool b) => 
+            toggle.onValueChanged.AddListener((bool isOn) => 
             {
                 args1[0] = luaCallBackHandle;
-                args1[1] = b;
+                args1[1] = isOn;
                 LuaFunSet.FireUIEvent(args1);
             });
         }
@@ -214,10 +214,10 @@ class UIHelper
             Log.Warning("UIHelper::BindButtonExit go=nil!");
             return;
         }
-        BttonPressAndUp tb = go.GetComponent<BttonPressAndUp>();
-        if (tb != null)
+        BttonPressAndUp pressAndUp = go.GetComponent<BttonPressAndUp>();
+        if (pressAndUp != null)
         {
-            tb.onUp = luaCallBackHandle;
+            pressAndUp.onUp = luaCallBackHandle;
         }
     }
 
@@ -231,8 +231,8 @@ class UIHelper
             Log.Warning("UIHelper::ToggleSelect go=nil!");
             return;
         }
-        Toggle tb = go.GetComponent<Toggle>();
-        tb.Select();
+        Toggle toggle = go.GetComponent<Toggle>();
+        toggle.Select();
     }
 
     /// <summary>
@@ -260,8 +260,8 @@ class UIHelper
             return;
         }
 
-        Toggle tb = go.GetComponent<Toggle>();
-        tb.isOn = on;
+        Toggle toggle = go.GetComponent<Toggle>();
+        toggle.isOn = on;
     }
     /// <summary>
     /// The GUID has its hyphens removed, giving 32 hex digits, then a dot, then the suffix, e.g.
@@ -280,8 +280,8 @@ class UIHelper
             return false;
         }
 
-        Toggle tb = go.GetComponent<Toggle>();
-        return tb.isOn;
+        Toggle toggle = go.GetComponent<Toggle>();
+        return toggle.isOn;
     }
 
     /// <summary>
