@@ -9,7 +9,7 @@ class UIHelper
     /// One two-slot array shared by every binding. Each callback writes its handle into slot 0, and
     /// dropdown, toggle and select-list edit callbacks also write their value into slot 1.
     /// </summary>
-    static object[] args1 = new object[2];
+    static object[] callbackArgs = new object[2];
     /// <summary>
     /// Listeners are added, never replaced, so binding the same button twice fires the handle twice
     /// per click. If the object has no Button, nothing is bound.
@@ -27,8 +27,8 @@ class UIHelper
         {
             btn.onClick.AddListener(() =>
             {
-                args1[0] = luaCallBackHandle;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                LuaFunSet.FireUIEvent(callbackArgs);
             });
         }
     }
@@ -46,9 +46,9 @@ class UIHelper
         {
             dropdown.onValueChanged.AddListener((int value) =>
                 {
-                    args1[0] = luaCallBackHandle;
-                    args1[1] = value;
-                    LuaFunSet.FireUIEvent(args1);
+                    callbackArgs[0] = luaCallBackHandle;
+                    callbackArgs[1] = value;
+                    LuaFunSet.FireUIEvent(callbackArgs);
                 });
         }
     }
@@ -67,8 +67,8 @@ class UIHelper
             // The edited text is not passed on; only the handle is sent.
             input.onEndEdit.AddListener((string text) =>
             {
-                args1[0] = luaCallBackHandle;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                LuaFunSet.FireUIEvent(callbackArgs);
             });
         }
     }
@@ -92,9 +92,9 @@ class UIHelper
                 GameObject targetGo, 
                 string text) =>
             {
-                args1[0] = luaCallBackHandle;
-                args1[1] = text;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                callbackArgs[1] = text;
+                LuaFunSet.FireUIEvent(callbackArgs);
             };
         }
     }
@@ -112,8 +112,8 @@ class UIHelper
         {
             uiSelect.onEndClick +=() =>
             {
-                args1[0] = luaCallBackHandle;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                LuaFunSet.FireUIEvent(callbackArgs);
             };
         }
     }
@@ -131,8 +131,8 @@ class UIHelper
         {
             input.onValueChanged.AddListener((string text) =>
             {
-                args1[0] = luaCallBackHandle;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                LuaFunSet.FireUIEvent(callbackArgs);
             });
         }
     }
@@ -201,9 +201,9 @@ class UIHelper
         {
             toggle.onValueChanged.AddListener((bool isOn) => 
             {
-                args1[0] = luaCallBackHandle;
-                args1[1] = isOn;
-                LuaFunSet.FireUIEvent(args1);
+                callbackArgs[0] = luaCallBackHandle;
+                callbackArgs[1] = isOn;
+                LuaFunSet.FireUIEvent(callbackArgs);
             });
         }
     }
