@@ -122,9 +122,9 @@ public class AnimationUtils
         if (go == null) return 0.0f;
         Animation anim = go.GetComponent<Animation>();
         if (anim == null) return 0.0f;
-        AnimationState ac = anim[animation];
-        if (ac == null) return 0.0f;
-        return ac.length;
+        AnimationState state = anim[animation];
+        if (state == null) return 0.0f;
+        return state.length;
     }
 
     /// <summary>
