@@ -29,8 +29,7 @@ namespace IM.Zego.AVRoom.Inner
 
         public override int Init(int appId, byte[] appSignature)
         {
-            var ret = zegoAVRoom.Call<int>("init", appId, appSignature);
-            return ret;
+            return zegoAVRoom.Call<int>("init", appId, appSignature);
         }
 
         public override bool GetInRoom(int roomKey, string userId, string userName)
@@ -38,8 +37,7 @@ namespace IM.Zego.AVRoom.Inner
             // The callback target is registered on every join, so callbacks during the join reach
             // the current object even if the proxy was reset since the last call.
             zegoAVRoom.Call("setCallback", callbackObjectName);
-            var ret = zegoAVRoom.Call<bool>("getInRoom", roomKey, userId, userName);
-            return ret;
+            return zegoAVRoom.Call<bool>("getInRoom", roomKey, userId, userName);
         }
 
         public override void LeaveRoom()
@@ -57,8 +55,7 @@ namespace IM.Zego.AVRoom.Inner
 
         public override int GetRoomKey()
         {
-            var ret = zegoAVRoom.Call<int>("getRoomKey");
-            return ret;
+            return zegoAVRoom.Call<int>("getRoomKey");
         }
 
         public override void EnableSpeaker(bool openSpeaker)
@@ -78,8 +75,7 @@ namespace IM.Zego.AVRoom.Inner
 
         public override bool GetSpeakerState()
         {
-            var ret = zegoAVRoom.Call<bool>("getSpeakerState");
-            return ret;
+            return zegoAVRoom.Call<bool>("getSpeakerState");
         }
 
         public override void EnableMic(bool enableMic)
@@ -89,8 +85,7 @@ namespace IM.Zego.AVRoom.Inner
 
         public override bool GetMicState()
         {
-            var ret = zegoAVRoom.Call<bool>("getMicState");
-            return ret;
+            return zegoAVRoom.Call<bool>("getMicState");
         }
 
         public override AudioState GetAudioState()
@@ -103,8 +98,7 @@ namespace IM.Zego.AVRoom.Inner
 
         public override long SendBroadcastTextMsg(string message)
         {
-            var ret = zegoAVRoom.Call<long>("sendBroadcastTextMsg", message);
-            return ret;
+            return zegoAVRoom.Call<long>("sendBroadcastTextMsg", message);
         }
 
         public override void ReGetInRoom()
@@ -144,14 +138,12 @@ namespace IM.Zego.AVRoom.Inner
 
         public override float GetCaptureSoundLevel()
         {
-            var ret = zegoAVRoom.Call<float>("getCaptureSoundLevel");
-            return ret;
+            return zegoAVRoom.Call<float>("getCaptureSoundLevel");
         }
 
         public override float GetPlaySoundLevel(string userId)
         {
-            var ret = zegoAVRoom.Call<float>("getPlaySoundLevel", userId);
-            return ret;
+            return zegoAVRoom.Call<float>("getPlaySoundLevel", userId);
         }
 
         public override void SetTestServer(string testServerIp, int testServerPort, bool enable)
