@@ -170,23 +170,23 @@ namespace IM.Zego.AVRoom.Inner
         /// </summary>
         public override void onRecordDataPrepared(long requestCode, byte[] buffer, int bufferLength)
         {
-            var ret = callbackDelegate.CallStatic<byte[]>("onRecorderCallbackReturn", requestCode);
+            var recordedData = callbackDelegate.CallStatic<byte[]>("onRecorderCallbackReturn", requestCode);
 
             // With no data for this request code the buffer is left unchanged.
-            if (ret == null)
+            if (recordedData == null)
             {
                 LogUtil.logError(TAG, "onRecordDataPrepared, but excepted data not the received data");
                 return;
             }
-            else if (ret.Length != bufferLength)
+            else if (recordedData.Length != bufferLength)
             {
                 LogUtil.logWarning(TAG, "onRecordDataPrepared, but excepted data not the received data");
             }
 
             // Copying the smaller length keeps within both arrays; with 960 bytes expected and 640
             // returned, only 640 are written and the rest of the buffer keeps its old contents.
-            var len = Math.Min(bufferLength, ret.Length);
-            System.Buffer.BlockCopy(ret, 0, buffer, 0, len);
+            var len = Math.Min(bufferLength, recordedData.Length);
+            System.Buffer.BlockCopy(recordedData, 0, buffer, 0, len);
         }
     }
 }
