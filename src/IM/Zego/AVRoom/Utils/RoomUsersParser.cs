@@ -36,14 +36,14 @@ namespace IM.Zego.AVRoom.Utils
         /// <summary>
         /// A JSON array element of users; anything but an array gives an empty array.
         /// </summary>
-        public static RoomUser[] parseUsers(JsonData array)
+        public static RoomUser[] parseUsers(JsonData usersJson)
         {
             var users = new List<RoomUser>();
-            if (array != null && array.IsArray)
+            if (usersJson != null && usersJson.IsArray)
             {
-                for (int i = 0; i < array.Count; i++)
+                for (int i = 0; i < usersJson.Count; i++)
                 {
-                    var user = parseUser(array[i]);
+                    var user = parseUser(usersJson[i]);
                     if (user != null)
                     {
                         users.Add(user);
@@ -56,24 +56,24 @@ namespace IM.Zego.AVRoom.Utils
         /// <summary>
         /// One user object; null when it is not an object or has no userId.
         /// </summary>
-        public static RoomUser parseUser(JsonData obj)
+        public static RoomUser parseUser(JsonData userJson)
         {
-            if (obj == null || !obj.IsObject)
+            if (userJson == null || !userJson.IsObject)
             {
                 return null;
             }
 
-            var id = readString(obj, "userId");
+            var id = readString(userJson, "userId");
             if (id == null)
             {
                 return null;
             }
-            return new RoomUser(id, readString(obj, "userName") ?? string.Empty);
+            return new RoomUser(id, readString(userJson, "userName") ?? string.Empty);
         }
 
-        private static string readString(JsonData obj, string name)
+        private static string readString(JsonData userJson, string name)
         {
-            JsonData value = obj.ContainsKey(name) ? obj[name] : null;
+            JsonData value = userJson.ContainsKey(name) ? userJson[name] : null;
             // Ids may come as numbers as well as strings.
             if (value != null && (value.IsString || value.IsInt || value.IsLong || value.IsDouble))
             {
