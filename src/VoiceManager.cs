@@ -282,11 +282,11 @@ public class VoiceManager : MonoBehaviourSingleton<VoiceManager>
         }
     }
 
-    private class ZegoSDkCallbackImpl : IZegoAVRoomCallback
+    private class ZegoSDKCallbackImpl : IZegoAVRoomCallback
     {
         private HashSet<string> uidSet;
 
-        public ZegoSDkCallbackImpl(HashSet<string> uidSet)
+        public ZegoSDKCallbackImpl(HashSet<string> uidSet)
         {
             this.uidSet = uidSet;
         }
@@ -378,7 +378,7 @@ public class VoiceManager : MonoBehaviourSingleton<VoiceManager>
             mInitialized = true;
             byte[] bytes = System.Convert.FromBase64String(appSignature);
             zegoApiManager.setHandler(
-              new ZegoSDkCallbackImpl(uidSet)
+              new ZegoSDKCallbackImpl(uidSet)
             );
             zegoApi = zegoApiManager.getZegoAV();
             zegoApi.Init(appId, bytes);
