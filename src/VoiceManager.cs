@@ -342,8 +342,7 @@ public class VoiceManager : MonoBehaviourSingleton<VoiceManager>
         {
             //别人开始说话
             string uid = talkingUser.Id;
-            int intUid = int.Parse(uid);
-            LuaFunSet.FireEvent("OnUserMuted", intUid, false);
+            LuaFunSet.FireEvent("OnUserMuted", int.Parse(uid), false);
             uidSet.Add(uid);
         }
 
@@ -354,8 +353,7 @@ public class VoiceManager : MonoBehaviourSingleton<VoiceManager>
         {
             //别人停止说话
             string uid = talkingUser.Id;
-            int intUid = int.Parse(uid);
-            LuaFunSet.FireEvent("OnUserMuted", intUid, true);
+            LuaFunSet.FireEvent("OnUserMuted", int.Parse(uid), true);
             uidSet.Remove(uid);
         }
 
