@@ -119,13 +119,13 @@ public static class SDKReceiver
     /// </summary>
     public static string GetLoginToken(bool clearLoginToken)
     {
-        var rt = loginToken;
+        var token = loginToken;
         if (clearLoginToken)
         {
             loginToken = OFFLINE_LOGIN_PARAM;
             loginTokenTick = float.MinValue;
         }
-        return rt;
+        return token;
     }
 
     public static void OnLogout(string param, bool gameLogout = true)
