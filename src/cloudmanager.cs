@@ -11,7 +11,7 @@ using System.Security.Cryptography;
 /// </summary>
 public class CloudManager : MonoBehaviourSingleton<CloudManager>
 {
-    QiniuSessionUtils qutil;
+    QiniuSessionUtils putPolicy;
     string accessKey = null;
     string secretKey = null;
     bool isInit = false;
@@ -37,8 +37,8 @@ public class CloudManager : MonoBehaviourSingleton<CloudManager>
     /// </summary>
     public void InitCloud(string accessKey, string secretKey, string bucket, uint expires)
     {
-        this.qutil.scope = bucket;
-        this.qutil.expires = expires;
+        this.putPolicy.scope = bucket;
+        this.putPolicy.expires = expires;
         this.accessKey = accessKey;
         this.secretKey = secretKey;
         this.isInit = true;
@@ -63,8 +63,8 @@ public class CloudManager : MonoBehaviourSingleton<CloudManager>
         // 621355968000000000 is the tick count at the Unix epoch, and dividing by 10^7 converts
         // ticks to seconds. For example, a current time of 1,000,000 s with expires set to 3600
         // gives a deadline of 1,003,600.
-        this.qutil.deadline = (ulong)((System.DateTime.Now.ToUniversalTime().Ticks - 621355968000000000L) / 10000000) + this.qutil.expires;
-        string putPolicyJson = JsonUtility.ToJson(this.qutil);
+        this.putPolicy.deadline = (ulong)((System.DateTime.Now.ToUniversalTime().Ticks - 621355968000000000L) / 10000000) + this.putPolicy.expires;
+        string putPolicyJson = JsonUtility.ToJson(this.putPolicy);
         Encoding utf8 = Encoding.UTF8;
         byte[] data = utf8.GetBytes(putPolicyJson);
         // The policy is encoded with URL-safe Base64, and these exact bytes are what gets signed.
