@@ -14,8 +14,8 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     private bool isWxInit = false;
     private bool isQQInit = false;
 
-    private AndroidJavaClass jc;
-    private AndroidJavaObject jo;
+    private AndroidJavaClass unityPlayerClass;
+    private AndroidJavaObject currentActivity;
 
     //appID
 	private string wxAppID = string.Empty;
@@ -44,8 +44,8 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
 	void Start () {
         isWxInit = false;
         isQQInit = false;
-        jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
+        unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject> ("currentActivity");
 		wxinfo = new WXTokenInfo ();
 		qqinfo = new QQTokenInfo ();
 
@@ -59,7 +59,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
         wxAppSecret = appSecret;
         wxAppID = appID;
         //接收一个参数
-        isWxInit = jo.Call<bool>("InitWeChat", wxAppID);
+        isWxInit = currentActivity.Call<bool>("InitWeChat", wxAppID);
     }
     /// <summary>
     /// 微信登录
@@ -68,7 +68,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     {
         if (isWxInit)
         {
-            jo.Call("LoginWeChat");
+            currentActivity.Call("LoginWeChat");
         }
     }
     /// <summary>
@@ -77,7 +77,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     /// <param name="appID">QQ分配的应用ID</param>
     public void InitQQ(string appID)
     {
-        isQQInit = jo.Call<bool>("QQInit", appID);
+        isQQInit = currentActivity.Call<bool>("QQInit", appID);
     }
     /// <summary>
     /// QQ登录
@@ -86,14 +86,14 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     {
         if (isQQInit)
         {
-            jo.Call("QQLogin");
+            currentActivity.Call("QQLogin");
         }
     }
 
 	public void QQLogOut()
 	{
 		if (isQQInit)
-			jo.Call ("QQLogOut");
+			currentActivity.Call ("QQLogOut");
 	}
 
     //-----------Common
@@ -174,7 +174,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
 
     public void GetUserData()
     {
-		jo.Call ("GetUserInfo");
+		currentActivity.Call ("GetUserInfo");
     }
     public void UserInfoReturn(string info)
     {
