@@ -143,7 +143,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     public void QQComplete(string values)
     {
         JsonUtility.FromJsonOverwrite(values, this.qqinfo);
-        LuaFunSet.FireEvent("LoginCheck", 2, this.qqinfo.access_token, this.qqinfo.openid);
+        LuaFunSet.FireEvent("LoginCheck", (int)GameEnum.LoginType.LOGIN_QQ, this.qqinfo.access_token, this.qqinfo.openid);
     }
 
     /// <summary>
@@ -151,7 +151,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     /// </summary>
     public void NotInstallQQ(string values)
     {
-        LuaFunSet.FireEvent("ShowRetOSD", 100010);
+        LuaFunSet.FireEvent("ShowRetOSD", (int)GameEnum.ErrorCodeType.ERRORCODE_NOT_INSTALL_QQ);
     }
 
     /// <summary>
@@ -159,7 +159,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
     /// </summary>
     public void NotInstallWX(string values)
     {
-        LuaFunSet.FireEvent("ShowRetOSD", 100011);
+        LuaFunSet.FireEvent("ShowRetOSD", (int)GameEnum.ErrorCodeType.ERRORCODE_NOT_INSTALL_WX);
     }
 
     public void SetWxIcon(string values)
@@ -207,7 +207,7 @@ public class LoginManager : MonoBehaviourSingleton<LoginManager>
             refreshToken = wxinfo.refresh_token;
             if (!"none".Equals(accessToken))
             {
-                LuaFunSet.FireEvent("LoginCheck", 1, accessToken, openId);
+                LuaFunSet.FireEvent("LoginCheck", (int)GameEnum.LoginType.LOGIN_WECHAT, accessToken, openId);
             }
 
         }
