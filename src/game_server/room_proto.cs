@@ -1,6 +1,7 @@
 #pragma warning disable CS1591, CS0612
-// Messages that the game code and the other contracts use but no generated file defined. Same
-// layout as auto_generics.cs; fields are numbered 1..n in order.
+// Room and game-session messages: room players, round results, scores, the spy's kill choice,
+// server pings and leaving the room. Same layout as auto_generics.cs; fields are numbered 1..n in
+// order.
 namespace game_server
 {
   /// <summary>
