@@ -21,7 +21,7 @@ public class AutoPatchUI : MonoBehaviourEx
     private GameObject UpdateQuaryDialog = null;
     private Text Hint = null;
     private string installUrl = string.Empty;
-    private Text UpgradTipsContent = null;
+    private Text UpgradeTipsContent = null;
 
     private int DownloadTotalNum = 0;
     private long DownloadTotalSize = 0;
@@ -170,10 +170,10 @@ public class AutoPatchUI : MonoBehaviourEx
             }
         }
 
-        UpgradTipsContent = GetComponentByName<Text>("Label_Content");
+        UpgradeTipsContent = GetComponentByName<Text>("Label_Content");
         // Fills in the size text right away so the dialog already shows a size if the query comes
         // before any later refresh.
-        UpdateUpgradTips();
+        UpdateUpgradeTips();
         enabled = true;
         return true;
     }
@@ -358,7 +358,7 @@ public class AutoPatchUI : MonoBehaviourEx
     {
         if (UpdateQuaryDialog != null)
         {
-            UpdateUpgradTips();
+            UpdateUpgradeTips();
             UpdateQuaryDialog.SetActive(true);
         }
     }
@@ -426,12 +426,12 @@ public class AutoPatchUI : MonoBehaviourEx
         }
     }
 
-    void UpdateUpgradTips()
+    void UpdateUpgradeTips()
     {
-        if (UpgradTipsContent)
+        if (UpgradeTipsContent)
         {
             DownloadTotalSize = AutoPatchServer.Ins.GetLastDownLoadFileTaskSize();
-            UpgradTipsContent.text = string.Format("游戏有新的内容（{0}）点击确定后开始更新", FormatSize(DownloadTotalSize));
+            UpgradeTipsContent.text = string.Format("游戏有新的内容（{0}）点击确定后开始更新", FormatSize(DownloadTotalSize));
         }
     }
 
