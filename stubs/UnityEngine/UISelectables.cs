@@ -154,7 +154,7 @@ namespace UnityEngine.UI
         public class SubmitEvent : UnityEvent<string> { }
         public class OnChangeEvent : UnityEvent<string> { }
 
-        string value = "";
+        string currentText = "";
 
         protected InputField()
         {
@@ -169,15 +169,15 @@ namespace UnityEngine.UI
         // A change (single line) fires onValueChanged.
         public string text
         {
-            get { return value; }
+            get { return currentText; }
             set
             {
                 string v = (value ?? "").Replace("\n", "").Replace("\r", "");
-                if (v == this.value)
+                if (v == currentText)
                 {
                     return;
                 }
-                this.value = v;
+                currentText = v;
                 onValueChanged.Invoke(v);
             }
         }
@@ -198,7 +198,7 @@ namespace UnityEngine.UI
                 return;
             }
             isFocused = false;
-            onEndEdit.Invoke(value);
+            onEndEdit.Invoke(currentText);
         }
 
         void OnDisable()
