@@ -9,17 +9,17 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        readonly int h;
+        readonly int handleField;
 
-        internal Scene(int handle) { h = handle; }
+        internal Scene(int handle) { handleField = handle; }
 
-        public int handle { get { return h; } }
+        public int handle { get { return handleField; } }
         public string name { get { return SceneManager.Info(handle)?.name; } }
 
         public GameObject[] GetRootGameObjects()
         {
-            int hd = h;
-            return EngineLoop.SceneObjects().Where(g => g.transform.parent == null && !g.isTemplate && g.sceneHandle == hd && !g.dontDestroyOnLoad).ToArray();
+            int ownHandle = handleField;
+            return EngineLoop.SceneObjects().Where(g => g.transform.parent == null && !g.isTemplate && g.sceneHandle == ownHandle && !g.dontDestroyOnLoad).ToArray();
         }
 
         public override bool Equals(object other) { return other is Scene s && s.handle == handle; }
